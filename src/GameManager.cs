@@ -1173,7 +1173,7 @@ public class GameManager : MonoBehaviour, ZendeNexGamble.IBehavior{
 
 						sceneState = State.WaitingForCallBack;
 						LoadingAnimation(false);
-						menu_Manager.UpdateCurrency();
+						menu_Manager.UpdateCurrency(false, false);
 						menu_Manager.UpdateText();
 
 						menu_Manager.ButtonIn();
@@ -1186,7 +1186,7 @@ public class GameManager : MonoBehaviour, ZendeNexGamble.IBehavior{
 
 						menu_AudioPlayer.volume = Mathf.Lerp(menu_AudioPlayer.volume, musicVolume, Time.deltaTime * 3);
 								
-						if(!menu_Manager.IsPlaying()){
+						if(!menu_Manager.IsPlaying(string.Empty)){
 							canTouch = true;
 							menu_Manager.Idle();
 							sceneState = State.Listening;

@@ -694,4 +694,313 @@ public partial class GamePlayManager : MonoBehaviour {
 		GameManager.menu_Manager.menu_Obj.SetActive(true);
 		GameManager.game_Manager.gamePlay_Obj.SetActive(false);
 	}
+
+	/// <summary>
+	/// The turn driver, called once a frame while the scene is Playing, before TouchDetection.
+	/// The turn goes round South (the player), East, North, West. A computer seat acts once
+	/// playTimer has run up to gameSpeed; the player's turn waits for btn_Play, btn_Pass or
+	/// btn_Tip, which hand the turn to East. When a hand is empty the round closes.
+	/// </summary>
+	public void PlayCards()
+	{
+		// A seat that played its last card wins. Its play stays on the table for one turn's
+		// delay, then ClosingGame settles the round and moves the scene to EnteringGameOver.
+		if(own_Deck_List.Count <= 0 || cpu_1_Deck_List.Count <= 0 || cpu_2_Deck_List.Count <= 0 || cpu_3_Deck_List.Count <= 0)
+		{
+			if(isFinished == false)
+			{
+				isFinished = true;
+				winDelayCounter = 0.0f;
+
+				// ClosingGame names the player itself; a computer winner is named here, as
+				// GameOverManager.PreGameOver reads it.
+				if(cpu_1_Deck_List.Count <= 0)
+				{
+					currentWinner = "CPU_1";
+				}
+				else if(cpu_2_Deck_List.Count <= 0)
+				{
+					currentWinner = "CPU_2";
+				}
+				else if(cpu_3_Deck_List.Count <= 0)
+				{
+					currentWinner = "CPU_3";
+				}
+			}
+
+			winDelayCounter += Time.deltaTime;
+
+			if(winDelayCounter >= gameSpeed)
+			{
+				ClosingGame();
+				// The winner opens the next round, which DrawCards reads from lastWinner.
+				lastWinner = currentWinner;
+			}
+			return;
+		}
+
+		// Only the seat whose turn it is shows its arrow.
+		cpu_1_Transform.FindChild("Arrow").gameObject.SetActive(handOrder == HandOrder.West);
+		cpu_2_Transform.FindChild("Arrow").gameObject.SetActive(handOrder == HandOrder.North);
+		cpu_3_Transform.FindChild("Arrow").gameObject.SetActive(handOrder == HandOrder.East);
+		playerCurrency_Transform.FindChild("Arrow").gameObject.SetActive(handOrder == HandOrder.South);
+
+		switch(handOrder)
+		{
+		case HandOrder.South :
+			// The player opens the round. Later turns are set up by CPUTurn when West hands the
+			// turn on.
+			if(playerTurnCounter == 0)
+			{
+				PlayerTurn();
+			}
+			break;
+		default :
+			playTimer += Time.deltaTime;
+
+			if(playTimer >= gameSpeed)
+			{
+				playTimer = 0.0f;
+				CPUTurn();
+			}
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Starts the player's turn: checks whether anything in the hand beats the table (NoHandCheck
+	/// shows the no-hand notice and sets isNoHand), offers the hand-type buttons and brings the
+	/// middle buttons in. The player has no time limit.
+	/// </summary>
+	private void PlayerTurn()
+	{
+		playerTurnCounter++;
+
+		NoHandCheck();
+		ButtonCheck();
+
+		middleButtonsAnim.Play("Middle_In");
+	}
+
+	/// <summary>
+	/// One turn of the computer seat in handOrder. AISimulation picks the play from a copy of the
+	/// table; once the round is short, MonteCarloMethod weighs that play against passing. A play
+	/// goes through ResultCheck and CardPlacement like the player's; a pass goes through
+	/// PassCheck.
+	/// </summary>
+	private void CPUTurn()
+	{
+		// Everyone else passed on this seat's own hand, so it leads afresh. PassCheck frees the
+		// table this way for the computer seats; the player's pass leaves it to the next seat.
+		if(currentUpperHandOrder == handOrder)
+		{
+			currentTableHands = new Vector4(100, 0, 0, 0);
+		}
+
+		sim_Cpu_1_Deck_List = new List<Vector3>(cpu_1_Deck_List);
+		sim_Cpu_2_Deck_List = new List<Vector3>(cpu_2_Deck_List);
+		sim_Cpu_3_Deck_List = new List<Vector3>(cpu_3_Deck_List);
+		sim_Cpu_4_Deck_List = new List<Vector3>(own_Deck_List);
+
+		tempOrder = handOrder;
+		tempCurrentOrder = currentUpperHandOrder;
+		tempCurrentTableHands = currentTableHands;
+		tempCurrentTableFlush = currentTableFlush;
+		currentCPUSelection.Clear();
+
+		// West is CPU_1 on the left, North CPU_2 at the top, East CPU_3 on the right.
+		List<Vector3> deck_List = null;
+		List<Transform> deckTransform_List = null;
+		List<Vector3> simDeck_List = null;
+		Transform tableTransform = null;
+		TextMesh countText = null;
+		GameObject lastOne = null;
+		string type = string.Empty;
+		HandOrder nextOrder = HandOrder.South;
+
+		switch(handOrder)
+		{
+		case HandOrder.West :
+			deck_List = cpu_1_Deck_List;
+			deckTransform_List = cpu_1_DeckTransform_List;
+			simDeck_List = sim_Cpu_1_Deck_List;
+			tableTransform = cpu_1_TableTransform;
+			countText = count_Cpu_1;
+			lastOne = lastOne_Cpu_1;
+			type = "Left";
+			nextOrder = HandOrder.South;
+			break;
+		case HandOrder.North :
+			deck_List = cpu_2_Deck_List;
+			deckTransform_List = cpu_2_DeckTransform_List;
+			simDeck_List = sim_Cpu_2_Deck_List;
+			tableTransform = cpu_2_TableTransform;
+			countText = count_Cpu_2;
+			lastOne = lastOne_Cpu_2;
+			type = "Top";
+			nextOrder = HandOrder.West;
+			break;
+		case HandOrder.East :
+			deck_List = cpu_3_Deck_List;
+			deckTransform_List = cpu_3_DeckTransform_List;
+			simDeck_List = sim_Cpu_3_Deck_List;
+			tableTransform = cpu_3_TableTransform;
+			countText = count_Cpu_3;
+			lastOne = lastOne_Cpu_3;
+			type = "Right";
+			nextOrder = HandOrder.North;
+			break;
+		default :
+			return;
+		}
+
+		// The simulated turn plays from simDeck_List. The cards it took out are the ones this seat
+		// plays; rank and suit name a card, as the simulation renumbers z.
+		AISimulation(simDeck_List, type);
+
+		List<Vector3> playedCards = new List<Vector3>();
+		List<Transform> playedTransforms = new List<Transform>();
+
+		foreach(Vector3 card in deck_List)
+		{
+			bool isKept = false;
+
+			foreach(Vector3 simCard in simDeck_List)
+			{
+				if(simCard.x == card.x && simCard.y == card.y)
+				{
+					isKept = true;
+				}
+			}
+
+			if(isKept == false)
+			{
+				playedCards.Add(card);
+
+				// A computer card's Transform sits at local x equal to the card's z.
+				foreach(Transform cardTransform in deckTransform_List)
+				{
+					if(cardTransform.localPosition.x == card.z)
+					{
+						playedTransforms.Add(cardTransform);
+					}
+				}
+			}
+		}
+
+		// The simulation leaves the chosen play in its table fields.
+		Vector4 playedHands = tempCurrentTableHands;
+		List<float> playedFlush = tempCurrentTableFlush;
+
+		// Against a hand on the table, passing is the other choice. MonteCarloMethod scores the
+		// play and the pass (index 1) and sets randomHands only once a hand is down to five
+		// cards; until then the play stands. A free lead cannot be passed.
+		if(playedCards.Count > 0 && currentTableHands.x != 0 && currentTableHands.x != 100)
+		{
+			List<List<Transform>> possibleHands = new List<List<Transform>>();
+			possibleHands.Add(new List<Transform>(playedTransforms));
+
+			// Its HandsCheck calls rewrite canPlayHands, which belongs to the player's selection.
+			bool playerCanPlayHands = canPlayHands;
+			randomHands = 0;
+
+			MonteCarloMethod(possibleHands, new List<Transform>(deckTransform_List), type, randomHands, new List<float>());
+
+			canPlayHands = playerCanPlayHands;
+
+			if(randomHands >= possibleHands.Count)
+			{
+				playedCards.Clear();
+				playedTransforms.Clear();
+			}
+		}
+
+		if(playedCards.Count > 0)
+		{
+			// As for the player: the play becomes the table hand and ResultCheck sees the hand
+			// before any card leaves it.
+			currentTableHands = playedHands;
+			if(currentTableHands.x == 8)
+			{
+				currentTableFlush = playedFlush;
+			}
+			ResultCheck(playedCards, deck_List, handOrder);
+
+			foreach(Vector3 card in playedCards)
+			{
+				deck_List.Remove(card);
+			}
+			foreach(Transform cardTransform in playedTransforms)
+			{
+				deckTransform_List.Remove(cardTransform);
+			}
+
+			// Cards and Transforms go to CardPlacement in the same left-to-right order.
+			playedCards.Sort(delegate(Vector3 a, Vector3 b) {
+				return a.z.CompareTo(b.z);
+			});
+			playedTransforms.Sort(delegate(Transform a, Transform b) {
+				return a.localPosition.x.CompareTo(b.localPosition.x);
+			});
+			CardPlacement(playedTransforms, playedCards, tableTransform);
+
+			switch(handOrder)
+			{
+			case HandOrder.West :
+				Sort_CPU_1_Cards();
+				break;
+			case HandOrder.North :
+				Sort_CPU_2_Cards();
+				break;
+			case HandOrder.East :
+				Sort_CPU_3_Cards();
+				break;
+			}
+
+			countText.text = deck_List.Count.ToString();
+
+			// This seat now holds the table, so the player may pass again.
+			currentUpperHandOrder = handOrder;
+			btn_Pass_Sprite.FindChild("Left").GetComponent<tk2dSprite>().SetSprite("btn_bg_green");
+			btn_Pass_Sprite.FindChild("Right").GetComponent<tk2dSprite>().SetSprite("btn_bg_green");
+			btn_Pass_Sprite.FindChild("btn_word_pass").GetComponent<tk2dSprite>().SetSprite("btn_word_pass");
+
+			if(deck_List.Count == 1)
+			{
+				LastOneCheck(lastOne);
+			}
+
+			handOrder = nextOrder;
+		}
+		else
+		{
+			PassCheck();
+		}
+
+		playOrder = handOrder;
+
+		// West hands the turn to the player, unless it has just played its last card.
+		if(handOrder == HandOrder.South && deck_List.Count > 0)
+		{
+			PlayerTurn();
+		}
+	}
+
+	/// <summary>
+	/// Shows the last-card warning of the seat left with one card.
+	/// </summary>
+	private void LastOneCheck(GameObject lastOne)
+	{
+		lastOne.SetActive(true);
+	}
+
+	/// <summary>
+	/// True while the table animations of the close still play: the player's YouWin effect or
+	/// the last play on a table. GameManager waits for false before it shows the game-over screen.
+	/// </summary>
+	public bool isPlaying()
+	{
+		return playerTableTransforms.GetComponent<Animation>().isPlaying || cpu_1_TableTransform.GetComponent<Animation>().isPlaying ||
+			cpu_2_TableTransform.GetComponent<Animation>().isPlaying || cpu_3_TableTransform.GetComponent<Animation>().isPlaying;
+	}
 }

@@ -1,0 +1,46 @@
+// Stand-in for UnityEngine.Mathf and UnityEngine.Random (a seeded generator of its own).
+namespace UnityEngine
+{
+	public static class Mathf
+	{
+		public static float Clamp01 (float value) { return Clamp(value, 0f, 1f); }
+
+		public static float Clamp (float value, float min, float max)
+		{
+			if (value < min) return min;
+			if (value > max) return max;
+			return value;
+		}
+
+		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+
+		public static float Min (float a, float b) { return a < b ? a : b; }
+		public static float Max (float a, float b) { return a > b ? a : b; }
+	}
+
+	public static class Random
+	{
+		static System.Random generator = new System.Random();
+		static int currentSeed;
+
+		public static int seed
+		{
+			get { return currentSeed; }
+			set { currentSeed = value; generator = new System.Random(value); }
+		}
+
+		/// <summary>An int in [min, max); min when max &lt;= min.</summary>
+		public static int Range (int min, int max)
+		{
+			if (max <= min) return min;
+			return generator.Next(min, max);
+		}
+
+		/// <summary>A float in [min, max].</summary>
+		public static float Range (float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
+
+		public static float value { get { return (float)generator.NextDouble(); } }
+
+		internal static void Reset () { seed = 0; generator = new System.Random(); }
+	}
+}

@@ -1,0 +1,125 @@
+// Stands in for the platform's outside services: ads, offer wall, lobby messages, share, support, notifications, scores, achievements, analytics, crash reports, rating and asset bundles.
+using UnityEngine;
+
+public partial class ZendeNex
+{
+	public static string GetAppURL()
+	{
+		return "https://store.invalid/app";
+	}
+
+	public static void ShowAd()
+	{
+		Record("ShowAd");
+	}
+
+	public static void InitOfferWall()
+	{
+		Record("InitOfferWall");
+	}
+
+	/// <summary>The offer wall answers with the diamonds won there: none.</summary>
+	public static void ShowOfferWall(GameObject go, string callback)
+	{
+		Record("ShowOfferWall");
+		Send(go, callback, 0);
+	}
+
+	public static int GetOfferCount()
+	{
+		return 0;
+	}
+
+	/// <summary>The lobby message: none (an empty list).</summary>
+	public static void GetLobbyPopupMessage(GameObject go, string callback, bool hasPlayed)
+	{
+		Send(go, callback, new string[0]);
+	}
+
+	public static void ConfirmLobbyPopupMessage(GameObject go, string callback)
+	{
+		Record("ConfirmLobbyPopupMessage");
+		Send(go, callback, 0);
+	}
+
+	public static string[] GetInGameAlertMessage()
+	{
+		return new string[0];
+	}
+
+	public static void Share(string title, string subject, string body)
+	{
+		Record("Share");
+	}
+
+	public static void Share(string title, string subject, string body, Texture2D image)
+	{
+		Record("Share");
+	}
+
+	public static void Support(string playerName, string coin, string gem)
+	{
+		Record("Support");
+	}
+
+	public static void RatingApp()
+	{
+		Record("RatingApp");
+	}
+
+	public static void RegisterNotification(string id, string icon, string title, string body, int delaySeconds, int repeatSeconds)
+	{
+		Record("RegisterNotification " + id);
+	}
+
+	public static void CancelNotification(string id)
+	{
+		Record("CancelNotification " + id);
+	}
+
+	public static void ReportScore(double score, string leaderboardId)
+	{
+		Record("ReportScore " + leaderboardId);
+	}
+
+	public static void ReportProgress(string achievementId)
+	{
+		Record("ReportProgress " + achievementId);
+	}
+
+	public static void CurrencyUpdate(string value)
+	{
+		Record("CurrencyUpdate");
+	}
+
+	public static void WinRateUpdate(string value)
+	{
+		Record("WinRateUpdate");
+	}
+
+	public static void ReportCrash(string condition, string stackTrace)
+	{
+		Record("ReportCrash");
+	}
+
+	/// <summary>This build carries no asset bundles, so none needs downloading.</summary>
+	public static void CheckAssetBundleNeedDownloadOrUpdate(GameObject go, string ok, string fail)
+	{
+		if (!HasNetwork()) {
+			Fail(go, fail, ERROR_NO_NETWORK, null);
+			return;
+		}
+		Send(go, ok, false);
+	}
+
+	public static void LoadAssetBundleToDisk(GameObject go, string ok, string fail, string progress)
+	{
+		Send(go, progress, 1f);
+		Send(go, ok, null);
+	}
+
+	public static bool HasAnyAssetBundle()
+	{
+		return false;
+	}
+}
