@@ -1721,7 +1721,7 @@ public class GameManager : MonoBehaviour, ZendeNexGamble.IBehavior{
 							
 							if(destinationScene == CurrentScene.Gameplay){
 								menuManager.MaskIn();
-								levelManager.Close();
+								dailyManager.Close();
 								canTouch = true;
 
 								if(ZendeNex.HasNetwork()){

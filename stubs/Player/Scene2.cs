@@ -62,6 +62,9 @@ internal static class Scene2
 		"GamePlay/GamePlayManager/bottom_Transform/Bottom: btn_Play btn_Pass btn_Tip btn_Reset btn_Pair btn_Toak btn_Straight btn_Flush btn_FullHouse btn_Foak btn_StraightFlush",
 		"GamePlay/GamePlayManager/bottom_Left_Transform: btn_Setting btn_Quick",
 		"GamePlay/GameOver: btn_End btn_Next btn_ScreenShot btn_Sure",
+		// The game-over score rows, filled in order while inactive.
+		"GamePlay/GameOver/player_Transform: 1..6-", "GamePlay/GameOver/cpu_1_Transform: 1..6-",
+		"GamePlay/GameOver/cpu_2_Transform: 1..6-", "GamePlay/GameOver/cpu_3_Transform: 1..6-",
 		"GameManager/profileSprite: front_Frame back_Frame",
 	};
 
@@ -110,6 +113,8 @@ internal static class Scene2
 		// The player's picture: the texture every CPU and friend without a picture gets too.
 		gm.profileSprite.sprite = Sprite.Create(new Texture2D(129, 129), new Rect(0, 0, 129, 129), new Vector2(0.5f, 0.5f), 100);
 		Manager<MenuManager>().menu_Obj = Manager<MenuManager>().gameObject;
+		// A text's renderer holds its font's material; the history texts take its texture.
+		Node(null, "History/defaultText").GetComponent<MeshRenderer>().sharedMaterial = new Material();
 
 		Transform poolRoot = Node(null, "CardSpawner");
 		SpawnPool pool = new SpawnPool("CardSpawner", poolRoot);
@@ -133,9 +138,15 @@ internal static class Scene2
 		return (T)managers.First(m => m is T);
 	}
 
+	/// <summary>The words of a list; "1..3" stands for 1 2 3 (a trailing "-" goes to each).</summary>
 	static IEnumerable<string> Words(string text)
 	{
-		return text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		foreach (string word in text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) {
+			int dots = word.IndexOf("..");
+			if (dots < 0) { yield return word; continue; }
+			string last = word.Substring(dots + 2).TrimEnd('-');
+			for (int i = int.Parse(word.Substring(0, dots)); i <= int.Parse(last); i++) yield return i + word.Substring(dots + 2 + last.Length);
+		}
 	}
 
 	/// <summary>Finds or makes the objects along the path (from the scene's roots when parent is null).</summary>
@@ -181,12 +192,7 @@ internal static class Scene2
 		FieldInfo field = owner.GetType().GetField(of[1]);
 		Type type = field.FieldType.GetElementType();
 		Transform parent = p[1].Length > 0 ? Node(owner.transform, p[1]) : owner.transform;
-		List<string> names = new List<string>();
-		foreach (string word in Words(p[2])) {
-			int dots = word.IndexOf("..");
-			if (dots < 0) names.Add(word);
-			else for (int i = int.Parse(word.Substring(0, dots)); i <= int.Parse(word.Substring(dots + 2)); i++) names.Add(i.ToString());
-		}
+		List<string> names = Words(p[2]).ToList();
 		Array array = Array.CreateInstance(type, names.Count);
 		for (int i = 0; i < names.Count; i++) {
 			if (!typeof(Component).IsAssignableFrom(type)) {

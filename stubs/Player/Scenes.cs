@@ -1,4 +1,4 @@
-// Stands in for the build's scene files 0 and 1, and registers all three scenes with the stand-in engine.
+// Stands in for the build's scene files 0 and 1 and its Resources prefab; registers all three scenes with the stand-in engine.
 using StandIn;
 using UnityEngine;
 
@@ -18,6 +18,10 @@ internal static class Scenes
 		Runtime.RegisterScene(0, BuildSplash);
 		Runtime.RegisterScene(1, BuildStartUpLoading);
 		Runtime.RegisterScene(2, Scene2.Build);
+		// The prefab the platform client loads from Resources by name.
+		GameObject missionWall = new GameObject("MissionWall");
+		Runtime.RegisterPrefab("MissionWall", missionWall);
+		missionWall.AddComponent<ZendeNexMissionWall>();
 	}
 
 	static void BuildSplash()

@@ -25,7 +25,7 @@ namespace UnityEngine
 
 		public void SetParent (Transform newParent, bool worldPositionStays)
 		{
-			if (newParent == parentTransform) return;
+			if ((object)newParent == parentTransform) return;
 			for (Transform t = newParent; t != null; t = t.parentTransform)
 				if (t == this) return;
 			Vector3 world = position;
