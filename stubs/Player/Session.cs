@@ -142,6 +142,8 @@ public class Session
 		line.Append(' ', depth * 2).Append(t.name);
 		TextMesh text = Runtime.Peek<TextMesh>(t.gameObject);
 		if (text != null) line.Append(" \"").Append((text.text ?? string.Empty).Replace("\n", "\\n")).Append('"');
+		tk2dTextMesh text2d = Runtime.Peek<tk2dTextMesh>(t.gameObject);
+		if (text2d != null) line.Append(" \"").Append((text2d.text ?? string.Empty).Replace("\n", "\\n")).Append('"');
 		tk2dBaseSprite sprite = Runtime.Peek<tk2dBaseSprite>(t.gameObject);
 		if (sprite != null && sprite.CurrentSprite != null && !string.IsNullOrEmpty(sprite.CurrentSprite.name))
 			line.Append(" [").Append(sprite.CurrentSprite.name).Append(']');

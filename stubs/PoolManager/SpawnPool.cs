@@ -61,7 +61,10 @@ namespace PathologicalGames
 				despawned.Remove(instance);
 			} else {
 				GameObject clone = (GameObject)Object.Instantiate(prefabs[prefabName]);
-				clone.name = prefabName;
+				// Numbered like the pool's instances: Card001, Card002...
+				int made = 1;
+				foreach (string name in prefabOf.Values) if (name == prefabName) made++;
+				clone.name = prefabName + made.ToString("000");
 				instance = clone.transform;
 				prefabOf[instance] = prefabName;
 			}
