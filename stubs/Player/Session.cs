@@ -26,6 +26,7 @@ public class Session
 		return Capture(() =>
 		{
 			Runtime.Reset();
+			Statics.Restore(typeof(GameManager).Assembly);
 			Runtime.DataDir = dataDir;
 			Runtime.Offline = offline;
 			Finished = false;

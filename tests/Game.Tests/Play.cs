@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using System.Text;
+using Xunit;
+
+/// <summary>Starts the game through the Player, as a person starting it would, and types commands.</summary>
+static class Play
+{
+	public static string NewDataDir()
+	{
+		return Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+	}
+
+	/// <summary>A fresh start (or a start on the given data folder) run until the menu listens.</summary>
+	public static Session AtMenu(bool offline = false, string dataDir = null)
+	{
+		Session session = new Session();
+		session.Start(dataDir ?? NewDataDir(), offline);
+		session.Run("wait 12");
+		Assert.Equal(CurrentScene.Menu, GameManager.currentScene);
+		Assert.Equal(State.Listening, GameManager.sceneState);
+		return session;
+	}
+
+	/// <summary>Types each command in turn; returns all that was printed.</summary>
+	public static string Type(this Session session, params string[] commands)
+	{
+		StringBuilder printed = new StringBuilder();
+		foreach (string command in commands) printed.Append(session.Run(command));
+		return printed.ToString();
+	}
+}
