@@ -104,8 +104,7 @@ public enum HandOrder {
 	North,
 	East,
 	South,
-	Null,
-	Southeast
+	Null
 }
 
 public enum ChestState {

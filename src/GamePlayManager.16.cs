@@ -471,11 +471,11 @@ public partial class GamePlayManager : MonoBehaviour
 												playerTableTransforms.GetComponent<Animation> ().Play ("Pass");
 												middleButtonsAnim.Play ("Middle_Out");
 
-												// If the hand on top came from Southeast, the table
+												// If the hand on top came from East, the table
 												// type is set to 100. The next player to act sees a
 												// free lead.
 												switch (currentUpperHandOrder) {
-												case HandOrder.Southeast:
+												case HandOrder.East:
 													currentTableHands = new Vector4 (100, 0, 0, 0);
 													break;
 												}
@@ -1228,7 +1228,7 @@ public partial class GamePlayManager : MonoBehaviour
 											middleButtonsAnim.Play ("Middle_Out");
 
 											switch (currentUpperHandOrder) {
-											case HandOrder.Southeast:
+											case HandOrder.East:
 												currentTableHands = new Vector4 (100, 0, 0, 0);
 												break;
 											}

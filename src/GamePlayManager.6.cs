@@ -790,13 +790,6 @@ public partial class GamePlayManager : MonoBehaviour {
 	/// </summary>
 	private void CPUTurn()
 	{
-		// Everyone else passed on this seat's own hand, so it leads afresh. PassCheck frees the
-		// table this way for the computer seats; the player's pass leaves it to the next seat.
-		if(currentUpperHandOrder == handOrder)
-		{
-			currentTableHands = new Vector4(100, 0, 0, 0);
-		}
-
 		sim_Cpu_1_Deck_List = new List<Vector3>(cpu_1_Deck_List);
 		sim_Cpu_2_Deck_List = new List<Vector3>(cpu_2_Deck_List);
 		sim_Cpu_3_Deck_List = new List<Vector3>(cpu_3_Deck_List);

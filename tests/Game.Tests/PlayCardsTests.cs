@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -22,13 +21,9 @@ public class PlayCardsTests
 	[Fact]
 	public void PlayCardsTakesADealtTableToAFinishedRoundWhoseWinnerHasNoCardsLeft()
 	{
-		Session session = new Session();
-		session.Start(Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")), true);
+		Session session = Play.AtMenu(offline: true);
 		// J02: the level panel, the first-time tutorial popup, then the table.
-		foreach (string command in new[] { "wait 3", "tap btn_menu_Play", "wait 2", "tap btn_Level", "wait 2", "tap btn_pop_Yes" })
-		{
-			session.Run(command);
-		}
+		session.Type("tap btn_menu_Play", "wait 2", "tap btn_Level", "wait 2", "tap btn_pop_Yes");
 
 		GamePlayManager table = GameManager.gamePlay_Manager;
 		string[] seats = { "Player", "CPU_1", "CPU_2", "CPU_3" };
@@ -57,9 +52,7 @@ public class PlayCardsTests
 			// table Tip passes. Out of turn Play does nothing. The computer seats play by themselves.
 			for (int i = 0; i < 400 && GameManager.currentScene != CurrentScene.GameOver; i++)
 			{
-				session.Run("tap btn_Tip");
-				session.Run("tap btn_Play");
-				session.Run("wait 0.5");
+				session.Type("tap btn_Tip", "tap btn_Play", "wait 0.5");
 			}
 		}
 		finally
