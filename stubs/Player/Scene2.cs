@@ -40,7 +40,7 @@ internal static class Scene2
 		"Quest/MainPage: btn_DailyQuest btn_Achievement btn_SignIn",
 		"Quest/questAchievement_Obj-: dailyQuest_Anchor achievement_Anchor",
 		"Rename/rename_Obj-: btn_Confirm=btn_RenameConfirm btn_RenameExit InputField nameText",
-		"Personal/personalInfo_Obj-: avatarButton_Sprite=btn_avatarFrame btn_Personal_Exit Record/expTransform nameText winText lostText drawText winRateText coinText",
+		"Personal/personalInfo_Obj-: avatarButton_Sprite=btn_avatarFrame btn_Personal_Exit Record/expTransform nameText winText lostText drawText winRateText coinText selfSprite/front_Frame selfSprite/back_Frame",
 		"History/history_Obj-: historyList_Anchor",
 		"Leaderboard/leaderboards_Obj-: rankList_Transform selfTexts btn_Leaderboard_Exit",
 		"Leaderboard/opponentInfo: btn_leaderboard_Info",
@@ -71,13 +71,14 @@ internal static class Scene2
 	// The arrays the code indexes by constants or by element names: "manager.field|parent path|elements|children of each".
 	static readonly string[] Arrays = {
 		"GameManager.resolution_Transforms||Resolution|", "GameManager.effectClips||Click Card Reward|",
-		"GameManager.currencySign||1..5|", "GameManager.music_AudioPlayers||Music|", "GameManager.effect_AudioPlayers||Effect|",
+		"GameManager.music_AudioPlayers||Music|", "GameManager.effect_AudioPlayers||Effect|",
 		"Level.level_Transforms|level_Obj-/level_Anchor|1..3|Texts/Price Texts/Entry Texts/Condition Texts/PerCard Texts/Section btn_Level",
 		"SignIn.signIn_Transforms|signIn_Obj-|1..7|Main btn_On/Number Number_On btn_Off/Number btn_Off/Icon btn_Off/Handle btn_Off/signed_word_ Number_Off",
 		"Purchase.diamond_Transforms|purchase_Obj-/diamond_Anchor|1..6|btn_Buy",
 		"Purchase.coin_Transforms|purchase_Obj-/coin_Anchor|1..5|btn_Exchange Coin Price",
 		"Purchase.other_Transforms|purchase_Obj-/other_Anchor|Item_1 Item_2 Item_3 Item_4 Item_5 Item_6|btn_Exchange",
 		"Personal.item_Transforms|personalInfo_Obj-|CommisionFree ExpDouble AdFree VIP|Name Timer/Day Timer/Timer Permanent Icon",
+		"Personal.permanent_Texts|personalInfo_Obj-/AdFree|Permanent|",
 		"Leaderboard.leaderboards_Transforms|leaderboards_Obj-|btn_Coin btn_Diamond btn_Played btn_Won btn_Village|",
 		"Titles.title_Transforms|title_Obj-/title_Anchor|1..35|btn_TitleUpgrade",
 	};
@@ -110,6 +111,14 @@ internal static class Scene2
 		gm.setting_Materials = Scenes.SettingMaterials;
 		gm.gamePlay_Obj = Node(null, "GamePlay").gameObject;
 		gm.mainCamera = Manager<Camera>().gameObject;
+		// The store's price rows show on the diamond page: each slot's currency sign and price.
+		gm.currencySign = new TextMesh[5];
+		string[] prices = { "pilePrice", "pouchPrice", "bagPrice", "boxPrice", "cratePrice" };
+		for (int i = 0; i < 5; i++) {
+			Transform slot = Node(null, "Purchase/purchase_Obj/diamond_Anchor/" + (i + 1));
+			gm.currencySign[i] = Node(slot, "Sign").GetComponent<TextMesh>();
+			typeof(GameManager).GetField(prices[i]).SetValue(gm, Node(slot, "Price").GetComponent<TextMesh>());
+		}
 		// The player's picture: the texture every CPU and friend without a picture gets too.
 		gm.profileSprite.sprite = Sprite.Create(new Texture2D(129, 129), new Rect(0, 0, 129, 129), new Vector2(0.5f, 0.5f), 100);
 		Manager<MenuManager>().menu_Obj = Manager<MenuManager>().gameObject;
