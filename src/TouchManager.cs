@@ -1121,10 +1121,10 @@ public class TouchManager : MonoBehaviour {
 					//--------------------------//
 
 					case "Chest_Close":
-						// Closed chests open only inside the Chest scene. Elsewhere a tap does
+						// A ready chest opens only inside the Chest scene. Elsewhere a tap does
 						// nothing.
 						if (GameManager.currentScene == CurrentScene.Chest) {
-							if (GameManager.chest_Manager.chestState == ChestState.Closed) {
+							if (GameManager.chest_Manager.chestState == ChestState.CanOpen) {
 								GameManager.chest_Manager.OpenChest ("normal");
 							} else {
 								hit.transform.GetComponent<Animation> ().Play ("Button_Out");
@@ -1145,7 +1145,7 @@ public class TouchManager : MonoBehaviour {
 							// A VIP chest tapped by a non-VIP player starts the subscription flow
 							// instead of opening.
 							if (GameManager.isVIP) {
-								if (GameManager.chest_Manager.vipChestState == ChestState.Closed) {
+								if (GameManager.chest_Manager.vipChestState == ChestState.CanOpen) {
 									GameManager.chest_Manager.OpenChest ("vip");
 								} else {
 									hit.transform.GetComponent<Animation> ().Play ("Button_Out");

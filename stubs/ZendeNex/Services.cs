@@ -18,11 +18,13 @@ public partial class ZendeNex
 		Record("InitOfferWall");
 	}
 
-	/// <summary>The offer wall answers with the diamonds won there: none.</summary>
+	/// <summary>The diamonds the offer wall answers with: none, unless a test's own call sets them.</summary>
+	public static int OfferWallTestDiamonds;
+
 	public static void ShowOfferWall(GameObject go, string callback)
 	{
 		Record("ShowOfferWall");
-		Send(go, callback, 0);
+		Send(go, callback, HasNetwork() ? OfferWallTestDiamonds : 0);
 	}
 
 	public static int GetOfferCount()

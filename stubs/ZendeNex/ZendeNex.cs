@@ -58,6 +58,7 @@ public partial class ZendeNex
 		unbound = false;
 		platformLoggedIn = false;
 		Store.TestPays = false;
+		OfferWallTestDiamonds = 0;
 	}
 
 	// ---- callbacks: they arrive at the end of the frame, as the platform's answers do ----
