@@ -109,11 +109,8 @@ public class BootTests
 	[Fact]
 	public void AnOldSaveIsRefundedThroughPopupsFifteenSixteenSeventeenAndRaisedToDataVersionOne()
 	{
-		string dataDir = Play.NewDataDir();
-		Directory.CreateDirectory(dataDir);
-		File.WriteAllText(Path.Combine(dataDir, "save.json"), "{\"PlayerName\":\"OldHand\",\"IsFirstTime\":false,\"Currency\":5,\"Diamond\":10,"
-			+ "\"CurrencyLevel\":3,\"CurrentTitle\":5,\"Level_5_Unlocked\":true,\"Level_6_Unlocked\":true}");
-		File.WriteAllText(Path.Combine(dataDir, "save_version.txt"), "0");
+		string dataDir = Play.SavedGame("{\"PlayerName\":\"OldHand\",\"IsFirstTime\":false,\"Currency\":5,\"Diamond\":10,"
+			+ "\"CurrencyLevel\":3,\"CurrentTitle\":5,\"Level_5_Unlocked\":true,\"Level_6_Unlocked\":true}", 0);
 		Session session = new Session();
 		session.Start(dataDir, false);
 		session.Run("wait 12");

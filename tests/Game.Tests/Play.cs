@@ -11,6 +11,16 @@ static class Play
 		return Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	}
 
+	/// <summary>A data folder holding a save (a JSON object) of that data version, where the platform stand-in keeps it.</summary>
+	public static string SavedGame(string json, int dataVersion = 1)
+	{
+		string dir = NewDataDir();
+		Directory.CreateDirectory(dir);
+		File.WriteAllText(Path.Combine(dir, "save.json"), json);
+		File.WriteAllText(Path.Combine(dir, "save_version.txt"), dataVersion.ToString());
+		return dir;
+	}
+
 	/// <summary>A fresh start (or a start on the given data folder) run until the menu listens.</summary>
 	public static Session AtMenu(bool offline = false, string dataDir = null)
 	{

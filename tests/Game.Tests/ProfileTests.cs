@@ -8,16 +8,6 @@ using Xunit;
 /// <summary>Personal info, history, leaderboards, settings and friends (J14–J18), from the menu.</summary>
 public class ProfileTests
 {
-	/// <summary>A data folder holding a save (a JSON object, version 1) where the platform stand-in keeps it.</summary>
-	static string SavedGame(string json)
-	{
-		string dir = Play.NewDataDir();
-		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "save.json"), json);
-		File.WriteAllText(Path.Combine(dir, "save_version.txt"), "1");
-		return dir;
-	}
-
 	static string Text(Transform t, string path)
 	{
 		foreach (string name in path.Split('/')) t = t.Find(name);
@@ -28,7 +18,7 @@ public class ProfileTests
 	public void PersonalInfoShowsTheRecordTheExpBarAndTheItemTimers()
 	{
 		long inTwoDays = GameManager.GetTimestamp(DateTime.Now.AddDays(2).AddHours(3).AddMinutes(1));
-		Session s = Play.AtMenu(false, SavedGame("{\"IsFirstTime\":false,\"PlayerName\":\"Ana\",\"Currency\":45000,\"CurrentTitleLevel\":3,\"CurrentTitleLevelExp\":8,"
+		Session s = Play.AtMenu(false, Play.SavedGame("{\"IsFirstTime\":false,\"PlayerName\":\"Ana\",\"Currency\":45000,\"CurrentTitleLevel\":3,\"CurrentTitleLevelExp\":8,"
 			+ "\"Achievement_Played\":10,\"Achievement_Win\":4,\"Achievement_Lost\":5,\"removeAds\":-99,\"expDoubleTime\":" + inTwoDays + "}"));
 		s.Type("tap btn_menuPersonal_Personal", "wait 2");
 
@@ -54,7 +44,7 @@ public class ProfileTests
 	public void HistoryListsTheGamePlayedAboveTheOlderOne()
 	{
 		long lastWeek = GameManager.GetTimestamp(DateTime.Now.AddDays(-7));
-		Session s = Play.AtMenu(true, SavedGame("{\"historyCounts\":1,\"historyIndex\":1,\"gameHistory\":[\"{\\\"Date\\\":" + lastWeek
+		Session s = Play.AtMenu(true, Play.SavedGame("{\"historyCounts\":1,\"historyIndex\":1,\"gameHistory\":[\"{\\\"Date\\\":" + lastWeek
 			+ ",\\\"DidWin\\\":\\\"False\\\",\\\"Result\\\":-40}\"]}"));
 		s.Type("tap btn_menu_Play", "wait 2", "tap btn_Level", "wait 2", "tap btn_pop_Yes");
 		for (int i = 0; i < 400 && GameManager.currentScene != CurrentScene.GameOver; i++) s.Type("tap btn_Tip", "tap btn_Play", "wait 0.5");

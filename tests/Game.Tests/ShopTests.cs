@@ -9,11 +9,7 @@ public class ShopTests
 	/// <summary>A data folder holding a save (version 1) with these diamonds, where the platform stand-in keeps it.</summary>
 	static string SaveWithDiamonds(int diamonds)
 	{
-		string dir = Play.NewDataDir();
-		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "save.json"), "{\"PlayerName\":\"Player1\",\"IsFirstTime\":false,\"Diamond\":" + diamonds + "}");
-		File.WriteAllText(Path.Combine(dir, "save_version.txt"), "1");
-		return dir;
+		return Play.SavedGame("{\"PlayerName\":\"Player1\",\"IsFirstTime\":false,\"Diamond\":" + diamonds + "}");
 	}
 
 	/// <summary>The open pop-up's message, or null.</summary>
