@@ -40,7 +40,7 @@ namespace UnityEngine
 			hitInfo = default(RaycastHit);
 			Transform target = InputFeed.Target;
 			if (target == null || !target.gameObject.activeInHierarchy) return false;
-			BoxCollider box = target.GetComponent<BoxCollider>();
+			BoxCollider box = Runtime.Peek<BoxCollider>(target.gameObject);
 			if (box == null || !box.enabled) return false;
 			hitInfo = new RaycastHit(target);
 			return true;
