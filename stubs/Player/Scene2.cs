@@ -59,7 +59,8 @@ internal static class Scene2
 		"GamePlay/GamePlayManager/cpu_2_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear",
 		"GamePlay/GamePlayManager/cpu_3_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear",
 		"GamePlay/GamePlayManager/dragonCards_Transform: YouWin",
-		"GamePlay/GamePlayManager/bottom_Transform/Bottom: btn_Play btn_Pass btn_Tip btn_Reset btn_Pair btn_Toak btn_Straight btn_Flush btn_FullHouse btn_Foak btn_StraightFlush",
+		// The hand-type buttons are the code's btn_*_Transform: hidden until ButtonCheck offers them.
+		"GamePlay/GamePlayManager/bottom_Transform/Bottom: btn_Play btn_Pass btn_Tip btn_Reset btn_Pair_Transform=btn_Pair- btn_Toak_Transform=btn_Toak- btn_Straight_Transform=btn_Straight- btn_Flush_Transform=btn_Flush- btn_FullHouse_Transform=btn_FullHouse- btn_Foak_Transform=btn_Foak- btn_SF_Transform=btn_StraightFlush-",
 		"GamePlay/GamePlayManager/bottom_Left_Transform: btn_Setting btn_Quick",
 		"GamePlay/GameOver: btn_End btn_Next btn_ScreenShot btn_Sure",
 		// The game-over score rows, filled in order while inactive.
