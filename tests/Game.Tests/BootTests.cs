@@ -93,8 +93,13 @@ public class BootTests
 		session.Type("key escape", "wait 1");
 		Assert.True(popUp.activeSelf);
 		Assert.Equal(0, GameManager.popUp_Manager.popUpMessage_Type);
+		// The labels Return, LeaveGame, GoLook go to No, Leave and Yes.
+		Assert.Equal(new[] { "Return", "LeaveGame", "GoLook" },
+			new[] { "btn_pop_No", "btn_pop_Leave", "btn_pop_Yes" }.Select(b => popUp.transform.Find(b).GetComponent<TextMesh>().text));
 		session.Type("tap btn_pop_No", "wait 1");
 		Assert.False(popUp.activeSelf);
+		session.Type("key escape", "wait 1", "tap btn_pop_Yes", "wait 1");
+		Assert.Contains("ShowOfferWall", ZendeNex.Calls);
 
 		session.Type("tap btn_menu_PurchasePage", "wait 3", "tap btn_purchase_Diamond", "wait 3");
 		Assert.Equal(Page.Diamond, GameManager.currentPurchasePage);
