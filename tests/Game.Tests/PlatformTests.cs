@@ -6,17 +6,18 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The platform client's calls (ZendeNexGamble, ZendeNexTemplate) against the platform stand-ins.</summary>
+/// <summary>The platform client's calls (ZendeNexGamble, ZendeNexTemplate) against the platform stand-ins: those the game makes
+/// through GameManager and its managers as the game passes them, where no job test already takes the path; the others
+/// (issue 9), which nothing in the game answers, with a listener of the test's own.</summary>
 public class PlatformTests
 {
 	class Listener : MonoBehaviour, ZendeNexGamble.IBehavior
 	{
 		public readonly List<bool> Results = new List<bool>();
-		public readonly List<string> Popups = new List<string>();
 
 		void Done(bool isSuccess) { Results.Add(isSuccess); }
 
-		public void PopupMessage(string message, string[] buttons, GameObject listener, string callback) { Popups.Add(message); }
+		public void PopupMessage(string message, string[] buttons, GameObject listener, string callback) { }
 	}
 
 	class TemplateBehavior : ZendeNexTemplate.IZendeNexBehavior
@@ -62,118 +63,95 @@ public class PlatformTests
 		return l.Results.Last();
 	}
 
-	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void LoginReachesTheListener(bool offline)
+	/// <summary>The error codes the game's calls ask ZendeNexGamble to answer without a popup.</summary>
+	static readonly int[] Ignore = { -200, -500, -501 };
+
+	/// <summary>Makes a call the game makes and runs frames for its reply.</summary>
+	static void Send(Session s, Action call)
 	{
-		Listener l = Fresh(offline);
-		Assert.True(Ask(l, go => ZendeNexGamble.Login(l, go, "Done")));
-		Assert.Empty(l.Popups);
+		call();
+		s.Run("wait 1");
 	}
 
 	[Fact]
-	public void SignInOnceADay()
+	public void ASecondSignInTheSameDayIsRefused()
 	{
-		Listener l = Fresh();
-		Assert.True(Ask(l, go => ZendeNexGamble.QueryGambleSignIn(l, go, "Done")));
-		Assert.Equal(1, ZendeNexGamble.SignInContinuous);
-		Assert.False(ZendeNexGamble.IsSignInToday);
-		Assert.Equal(0f, ZendeNexGamble.SignInCooldown);
-
-		Assert.True(Ask(l, go => ZendeNexGamble.GambleSignIn(l, go, "Done")));
+		Session s = Play.AtMenu();
+		s.Type("tap btn_menu_QuestPage", "wait 3", "tap btn_SignIn", "wait 3", "tap 1/btn_On", "wait 6");
 		Assert.True(ZendeNexGamble.IsSignInToday);
 		Assert.Equal(1, ZendeNexGamble.SignInElapsed);
 		Assert.True(ZendeNexGamble.SignInCooldown > 0f);
-		Assert.False(Ask(l, go => ZendeNexGamble.GambleSignIn(l, go, "Done")));
 
-		Assert.True(Ask(l, go => ZendeNexGamble.QueryGambleSignIn(l, go, "Done")));
-		Assert.True(ZendeNexGamble.IsSignInToday);
-		Assert.Equal(1, ZendeNexGamble.SignInContinuous);
+		// As SignInManager.SignIn asks.
+		Send(s, () => ZendeNexGamble.GambleSignIn(null, GameManager.signIn_Manager.gameObject, "OnSignInSuccess", Ignore));
+		Assert.Equal(ZendeNexGamble.ERROR_SIGNIN_FAILED, ZendeNex.GetServerErrorCode());
+		Assert.Contains("Something went wrong.", s.Run("show PopUp"));
+		Assert.Equal(5, (int)GameManager.gameSave.Diamond);
 	}
 
 	[Fact]
-	public void TreasureOpensThenCoolsDown()
+	public void ASecondChestOpenInTheCooldownIsRefused()
 	{
-		Listener l = Fresh();
-		Assert.True(Ask(l, go => ZendeNexGamble.QueryGambleTreasure(l, go, "Done")));
-		Assert.True(ZendeNexGamble.TreasureReward > 0);
-		Assert.Equal(0f, ZendeNexGamble.TreasureCooldown);
+		Session s = Play.AtMenu();
+		s.Type("tap btn_menu_ChestPage", "wait 3", "tap Chest_Close", "wait 1");
 
-		Assert.True(Ask(l, go => ZendeNexGamble.GambleTreasureOpen(l, go, "Done", ZendeNexGamble.MEMBER_NORMAL)));
-		Assert.True(ZendeNexGamble.TreasureReward > 0);
-		Assert.True(ZendeNexGamble.TreasureCooldown > 0f);
-		Assert.Equal(0f, ZendeNexGamble.TreasureCooldownVIP);
-
-		Assert.False(Ask(l, go => ZendeNexGamble.GambleTreasureOpen(l, go, "Done", ZendeNexGamble.MEMBER_NORMAL)));
+		// As ChestManager.OpenChest asks; the chest already shows as opened, so only a direct call reaches the server.
+		Send(s, () => ZendeNexGamble.GambleTreasureOpen(GameManager.game_Manager, GameManager.chest_Manager.gameObject, "OnSuccess", ZendeNexGamble.MEMBER_NORMAL, Ignore));
 		Assert.Equal(0d, ZendeNexGamble.TreasureReward);
-		Assert.Empty(l.Popups);
+		Assert.True(ZendeNexGamble.TreasureCooldown > 0f);
+		Assert.Contains("Could not open the chest.", s.Run("show PopUp"));
+		Assert.Equal(31000, (double)GameManager.gameSave.Currency);
 	}
 
 	[Fact]
-	public void RankingListsTheUploadedPlayerAmongTheOthers()
+	public void RandomUsersReachTheTablesComputerSeats()
 	{
-		Listener l = Fresh();
-		Assert.True(Ask(l, go => ZendeNexGamble.UploadGambleData(l, go, "Done", null, 3, 123456, 7, 1, 9, 5)));
-		Assert.True(Ask(l, go => ZendeNexGamble.QueryGambleRanking(l, go, "Done")));
-
-		ZendeNexGamble.Ranking coin = ZendeNexGamble.RankingCoin;
-		Assert.Equal(123456d, coin.myValue);
-		Assert.Equal(123456d, coin.rankingDatas[coin.myRanking - 1].value);
-		Assert.True(coin.rankingDatas.Length > 1);
-		double[] values = coin.rankingDatas.Select(d => d.value).ToArray();
-		Assert.Equal(values.OrderByDescending(v => v), values);
-		Assert.Equal(9d, ZendeNexGamble.RankingPlay.myValue);
-		Assert.Equal(5d, ZendeNexGamble.RankingWin.myValue);
-		Assert.Equal(7d, ZendeNexGamble.RankingDiamond.myValue);
+		Session s = Play.AtMenu();
+		GameManager g = GameManager.game_Manager;
+		Send(s, () => ZendeNexGamble.QueryRandomUser(g, g.gameObject, "onRandomUserQuery", Ignore));
+		ZendeNexGamble.Friend[] users = ZendeNexGamble.GetRandomUsers;
+		Assert.True(users.Length >= 10);
+		Assert.Equal(users.Length, users.Select(u => u.name).Distinct().Count());
+		Assert.All(users, u => Assert.True(u.titleLevel > 0));
+		Assert.Same(users, GamePlayManager.cpu_Infos);
 	}
 
+	/// <summary>The Friend page leads to WIP, so these are the calls GameManager and TouchManager make there.</summary>
 	[Fact]
 	public void InviteCodeSentOnceThenRewardRedeemed()
 	{
-		Listener l = Fresh();
-		Assert.True(Ask(l, go => ZendeNexGamble.QueryGambleInvite(l, go, "Done")));
+		Session s = Play.AtMenu();
+		GameManager g = GameManager.game_Manager;
+		FriendManager f = GameManager.friend_Manager;
+		Send(s, () => ZendeNexGamble.QueryGambleInvite(g, g.gameObject, "RequestFriendSuccess", Ignore));
 		string own = ZendeNexGamble.GetInviteCode;
 		Assert.NotEmpty(own);
 		Assert.False(ZendeNexGamble.IsAlreadyInvited);
 		Assert.Empty(ZendeNexGamble.GetInviteFriends);
 
-		// A friend's code: a user's code is its uid.
-		Assert.True(Ask(l, go => ZendeNexGamble.QueryGambleRanking(l, go, "Done")));
+		// A friend's code: a user's code is its uid. FriendManager shows the invite data once a code is taken.
+		Send(s, () => ZendeNexGamble.QueryGambleRanking(g, g.gameObject, "RequestLeaderboardsSuccess", Ignore));
 		string friend = ZendeNexGamble.RankingWin.rankingDatas.First(d => d.uid.ToString() != own).uid.ToString();
-		Assert.False(Ask(l, go => ZendeNexGamble.GambleInvite(l, go, "Done", own)));
-		Assert.True(Ask(l, go => ZendeNexGamble.GambleInvite(l, go, "Done", friend)));
-		Assert.False(Ask(l, go => ZendeNexGamble.GambleInvite(l, go, "Done", friend)));
+		Send(s, () => ZendeNexGamble.GambleInvite(g, f.gameObject, "OnSendInviteSuccess", own));
+		Assert.Equal(ZendeNexGamble.ERROR_INVITE_CODE, ZendeNex.GetServerErrorCode());
+		Assert.NotEqual(own, f.ownInviteCode.text);
+		Send(s, () => ZendeNexGamble.GambleInvite(g, f.gameObject, "OnSendInviteSuccess", friend));
+		Assert.Equal(own, f.ownInviteCode.text);
+		Send(s, () => ZendeNexGamble.GambleInvite(g, f.gameObject, "OnSendInviteSuccess", friend));
+		Assert.Equal(ZendeNexGamble.ERROR_INVITE_CODE, ZendeNex.GetServerErrorCode());
 
-		Assert.True(Ask(l, go => ZendeNexGamble.QueryGambleInvite(l, go, "Done")));
+		Send(s, () => ZendeNexGamble.QueryGambleInvite(g, g.gameObject, "RequestFriendSuccess", Ignore));
 		Assert.True(ZendeNexGamble.IsAlreadyInvited);
 		Assert.Equal(1, ZendeNexGamble.GetInviteRewardCount);
 		Assert.Single(ZendeNexGamble.GetInviteFriends);
 
-		Assert.True(Ask(l, go => ZendeNexGamble.ReceiveGambleInvite(l, go, "Done")));
+		Send(s, () => ZendeNexGamble.ReceiveGambleInvite(g, f.gameObject, "OnReceiveRewardSuccess"));
 		Assert.Equal(1, ZendeNexGamble.GetReceivedInviteRewardCount);
-		Assert.Equal(0, ZendeNexGamble.GetInviteRewardCount);
-		Assert.False(Ask(l, go => ZendeNexGamble.ReceiveGambleInvite(l, go, "Done")));
-		Assert.False(Ask(l, go => ZendeNexGamble.ReceiveGambleExtraInvite(l, go, "Done")));
-	}
-
-	[Fact]
-	public void RandomUsersAreEnoughForTheTable()
-	{
-		Listener l = Fresh();
-		Assert.True(Ask(l, go => ZendeNexGamble.QueryRandomUser(l, go, "Done")));
-		ZendeNexGamble.Friend[] users = ZendeNexGamble.GetRandomUsers;
-		Assert.True(users.Length >= 10);
-		Assert.Equal(users.Length, users.Select(u => u.name).Distinct().Count());
-		Assert.All(users, u => Assert.True(u.titleLevel > 0));
-	}
-
-	[Fact]
-	public void OfflineRequestsAnswerFalse()
-	{
-		Listener l = Fresh(true);
-		Assert.False(Ask(l, go => ZendeNexGamble.QueryGambleSignIn(l, go, "Done")));
-		Assert.Empty(l.Popups);
+		Assert.Equal("0", f.rewardText.text);
+		Send(s, () => ZendeNexGamble.ReceiveGambleInvite(g, f.gameObject, "OnReceiveRewardSuccess"));
+		Assert.Equal(ZendeNexGamble.ERROR_INVITE_REWARD, ZendeNex.GetServerErrorCode());
+		Send(s, () => ZendeNexGamble.ReceiveGambleExtraInvite(g, f.gameObject, "OnReceiveExtraRewardSuccess"));
+		Assert.Equal(ZendeNexGamble.ERROR_INVITE_EXTRA_REWARD, ZendeNex.GetServerErrorCode());
 	}
 
 	[Fact]
