@@ -2387,7 +2387,7 @@ public class GameManager : MonoBehaviour, ZendeNexGamble.IBehavior{
 		return value.Replace("\\n", "\n");
 	}
 	
-	public static void CoinUpdate(double value, bool shouldSave){
+	public static void CoinUpdate(double value, bool shouldSave = true){
 		gameSave.Currency = AddCurrency(gameSave.Currency, value);
 		CurrencyUpdate();
 		

@@ -729,7 +729,7 @@ public class TouchManager : MonoBehaviour {
 							// paid in coins, anything less in diamonds. Example: 300 grants 300
 							// diamonds.
 							if (currency >= 500) {
-								GameManager.CoinUpdate (currency, true);
+								GameManager.CoinUpdate (currency);
 								GameManager.popUp_Manager.rewards = currency;
 								GameManager.popUp_Manager.Initialization (GameManager.TextString ("Message", "TEXT_NOTICE_REWARD_COIN", GameManager.language_Type), new string[]{ "Submit" }, 0);
 							} else {
@@ -2020,7 +2020,7 @@ public class TouchManager : MonoBehaviour {
 									// so the coins credited and the diamonds charged come from the
 									// same row.
 									int tempInt = GameManager.purchase_Manager.exchangeIndex;
-									GameManager.CoinUpdate ((double)GameManager.purchase_Manager.coinExchange [tempInt], true);
+									GameManager.CoinUpdate ((double)GameManager.purchase_Manager.coinExchange [tempInt]);
 									GameManager.gameSave.Diamond -= GameManager.purchase_Manager.gemPrice [tempInt];
 									GameManager.ReportProgress (Achievement.Coins, GameManager.purchase_Manager.coinExchange[tempInt]);
 									GameManager.menu_Manager.UpdateCurrency (true, true);
