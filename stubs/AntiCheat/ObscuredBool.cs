@@ -12,9 +12,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator ObscuredBool(bool value) { return new ObscuredBool(value); }
 		public static implicit operator bool(ObscuredBool obscured) { return obscured.value; }
-
-		public override string ToString() { return value.ToString(); }
-		public override bool Equals(object obj) { return obj is ObscuredBool && value == ((ObscuredBool)obj).value; }
-		public override int GetHashCode() { return value.GetHashCode(); }
 	}
 }

@@ -6,11 +6,8 @@ public static class CocosAction
 {
 	public static void RunAction(GameObject target, CCAction action)
 	{
-		CocosActionRunner runner = target.GetComponent<CocosActionRunner>();
-		if (runner == null) {
-			runner = target.AddComponent<CocosActionRunner>();
-		}
-		runner.actions.Add(action);
+		// GetComponent adds the runner the object lacks (a plug-in component, scene rule 3).
+		target.GetComponent<CocosActionRunner>().actions.Add(action);
 	}
 }
 

@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 public static class JSON
 {
@@ -55,8 +56,8 @@ public static class JSON
 	}
 
 	/// <summary>
-	/// Writes dictionaries, lists, strings, bools, null and numbers (any convertible value type, as
-	/// a double). A value of another kind makes the result null, as in the classic helper.
+	/// Writes dictionaries, lists, strings, bools, null and numbers (any convertible value type or
+	/// ObscuredInt, as a double). A value of another kind makes the result null, as in the classic helper.
 	/// </summary>
 	public static string JsonEncode(object json)
 	{
@@ -94,6 +95,8 @@ public static class JSON
 				}
 			}
 			writer.WriteEndArray();
+		} else if (value is ObscuredInt) {
+			writer.WriteNumberValue((double)(int)(ObscuredInt)value);
 		} else if (value is ValueType && value is IConvertible) {
 			writer.WriteNumberValue(Convert.ToDouble(value));
 		} else {

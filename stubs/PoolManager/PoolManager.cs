@@ -22,10 +22,5 @@ namespace PathologicalGames
 		{
 			pools[pool.poolName] = pool;
 		}
-
-		public bool ContainsKey(string poolName)
-		{
-			return pools.ContainsKey(poolName);
-		}
 	}
 }

@@ -20,7 +20,6 @@ namespace StandIn
 		static List<GameObject> builtObjects;
 		static int frameCount;
 		static int pendingScene = -1;
-		static AsyncOperation pendingOperation;
 
 		/// <summary>Raised at the end of every frame, before the clock advances.</summary>
 		public static event Action FrameEnded;
@@ -35,7 +34,6 @@ namespace StandIn
 
 		public static float FrameSeconds { get { return 1f / FramesPerSecond; } }
 		public static float Clock { get { return (float)((double)frameCount / FramesPerSecond); } }
-		public static int FrameCount { get { return frameCount; } }
 
 		public static void RegisterScene (int index, Action build) { sceneBuilders[index] = build; }
 
@@ -78,7 +76,6 @@ namespace StandIn
 			builtObjects = null;
 			frameCount = 0;
 			pendingScene = -1;
-			pendingOperation = null;
 			LoadedScene = -1;
 			QuitRequested = false;
 			Application.Reset();
@@ -108,12 +105,7 @@ namespace StandIn
 			foreach (MonoBehaviour mb in behaviours.ToArray()) RefreshBehaviour(mb);
 		}
 
-		internal static AsyncOperation RequestScene (int index)
-		{
-			pendingScene = index;
-			pendingOperation = new AsyncOperation();
-			return pendingOperation;
-		}
+		internal static void RequestScene (int index) { pendingScene = index; }
 
 		/// <summary>One frame: Start for new scripts, every Update, coroutines, invokes, OnGUI, a pending scene load; then FrameEnded and the clock.</summary>
 		public static void Frame ()
@@ -134,12 +126,7 @@ namespace StandIn
 			RunInvokes();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.live && mb.IsAlive) Send(mb, "OnGUI");
-			if (pendingScene >= 0)
-			{
-				AsyncOperation operation = pendingOperation;
-				LoadScene(pendingScene);
-				if (operation != null) operation.isDone = true;
-			}
+			if (pendingScene >= 0) LoadScene(pendingScene);
 			if (FrameEnded != null) FrameEnded();
 			frameCount++;
 		}
@@ -149,13 +136,6 @@ namespace StandIn
 		{
 			int frames = (int)Math.Round(seconds * FramesPerSecond);
 			for (int i = 0; i < frames && !QuitRequested; i++) Frame();
-		}
-
-		/// <summary>Sends OnApplicationFocus(focus) to every live script.</summary>
-		public static void Focus (bool focus)
-		{
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (mb.live && mb.IsAlive) Send(mb, "OnApplicationFocus", focus);
 		}
 
 		// ---- the object registry ----
@@ -194,7 +174,7 @@ namespace StandIn
 		internal static bool MakesUp (Type type)
 		{
 			return type.Assembly == typeof(Runtime).Assembly && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
-				&& type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour) && type != typeof(Transform);
+				&& type != typeof(Component) && type != typeof(MonoBehaviour) && type != typeof(Transform);
 		}
 
 		internal static Component AddComponent (GameObject gameObject, Type type)
@@ -228,7 +208,7 @@ namespace StandIn
 				if (!mb.IsAlive) return;
 				active = mb.owner.activeInHierarchy;
 			}
-			bool want = active && mb.enabledFlag && mb.awoken;
+			bool want = active && mb.awoken;
 			if (want && !mb.live)
 			{
 				mb.live = true;

@@ -134,7 +134,7 @@ namespace StandIn
 					continue;
 				}
 				object yielded = top.Current;
-				if (yielded is IEnumerator nested && !(yielded is CustomYieldInstruction))
+				if (yielded is IEnumerator nested)
 				{
 					coroutine.stack.Push(nested);
 					continue;
@@ -150,9 +150,7 @@ namespace StandIn
 			if (coroutine.lastStepFrame == frameCount) return true;
 			object waitingFor = coroutine.waitingFor;
 			if (waitingFor is WaitForSeconds seconds) return Clock < coroutine.waitStart + seconds.seconds;
-			if (waitingFor is CustomYieldInstruction custom) return custom.keepWaiting;
-			if (waitingFor is Coroutine other) return !other.finished;
-			if (waitingFor is AsyncOperation operation) return !operation.isDone;
+			if (waitingFor is WWW www) return !www.isDone;
 			return false;
 		}
 
@@ -184,28 +182,16 @@ namespace StandIn
 
 		// ---- Instantiate: a deep copy of a GameObject hierarchy ----
 
+		/// <summary>The code instantiates GameObjects only (prefabs and scene objects).</summary>
 		internal static Object Instantiate (Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is GameObject gameObject) return CloneRoot(gameObject, null);
-			if (original is Component component)
-			{
-				Dictionary<object, object> map = new Dictionary<object, object>();
-				CloneRoot(component.gameObject, map);
-				return (Object)map[component];
-			}
-			Object copy = original.ShallowCopy();
-			copy.destroyed = false;
-			return copy;
-		}
-
-		static GameObject CloneRoot (GameObject original, Dictionary<object, object> map)
-		{
-			map = map ?? new Dictionary<object, object>();
+			GameObject gameObject = (GameObject)original;
+			Dictionary<object, object> map = new Dictionary<object, object>();
 			List<(Component from, Component to)> pairs = new List<(Component, Component)>();
-			GameObject root = CloneTree(original, null, map, pairs);
-			root.name = original.name + "(Clone)";
-			root.transform.localPosition = original.transform.position;
+			GameObject root = CloneTree(gameObject, null, map, pairs);
+			root.name = gameObject.name + "(Clone)";
+			root.transform.localPosition = gameObject.transform.position;
 			foreach (var pair in pairs) CopyFields(pair.from, pair.to, map);
 			RefreshTree(root);
 			return root;
@@ -229,7 +215,6 @@ namespace StandIn
 			{
 				if (c is Transform) continue;
 				Component cc = CreateComponent(copy, c.GetType());
-				if (c is Behaviour b) ((Behaviour)cc).enabledFlag = b.enabledFlag;
 				map[c] = cc;
 				pairs.Add((c, cc));
 			}
@@ -246,7 +231,7 @@ namespace StandIn
 			if (!copiedFields.TryGetValue(type, out fields))
 			{
 				List<FieldInfo> list = new List<FieldInfo>();
-				for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+				for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (!f.IsInitOnly) list.Add(f);
 				fields = list.ToArray();

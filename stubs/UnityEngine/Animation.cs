@@ -3,36 +3,18 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+	public enum QueueMode { CompleteOthers }
 
-	public class AnimationClip : Object
-	{
-		/// <summary>Seconds; a scene would have set it, so a stand-in length to start with.</summary>
-		public float length { get; set; } = Animation.StandInLength;
-	}
+	public class AnimationClip : Object { }
 
-	public class AnimationState
+	public class Animation : Component
 	{
-		internal AnimationState () { }
-	}
-
-	public class Animation : Behaviour
-	{
-		internal const float StandInLength = 0.5f;
+		const float StandInLength = 0.5f;
 
 		struct Run { public string clip; public float start; public float end; }
 
-		readonly Dictionary<string, float> clips = new Dictionary<string, float>();
+		readonly HashSet<string> clips = new HashSet<string>();
 		readonly List<Run> runs = new List<Run>();
-
-		/// <summary>The clip name last given to Play, PlayQueued or CrossFade ("" for the default clip).</summary>
-		public string LastPlayed { get; private set; }
-
-		float Length (string clip)
-		{
-			if (!clips.ContainsKey(clip)) clips[clip] = StandInLength;
-			return clips[clip];
-		}
 
 		/// <summary>Drops the finished runs; all of them when the object is inactive (Unity stops its animations).</summary>
 		void Prune ()
@@ -44,9 +26,9 @@ namespace UnityEngine
 		public bool Play (string animation)
 		{
 			runs.Clear();
-			LastPlayed = animation;
 			if (!gameObject.activeInHierarchy) return false;
-			runs.Add(new Run { clip = animation, start = Time.time, end = Time.time + Length(animation) });
+			clips.Add(animation);
+			runs.Add(new Run { clip = animation, start = Time.time, end = Time.time + StandInLength });
 			return true;
 		}
 
@@ -54,19 +36,17 @@ namespace UnityEngine
 
 		public void CrossFade (string animation) { Play(animation); }
 
-		public AnimationState PlayQueued (string animation) { return PlayQueued(animation, QueueMode.CompleteOthers); }
+		public void PlayQueued (string animation) { PlayQueued(animation, QueueMode.CompleteOthers); }
 
-		/// <summary>CompleteOthers starts the clip when what is playing ends; PlayNow starts it at once.</summary>
-		public AnimationState PlayQueued (string animation, QueueMode queue)
+		/// <summary>Starts the clip when what is playing ends.</summary>
+		public void PlayQueued (string animation, QueueMode queue)
 		{
 			Prune();
-			LastPlayed = animation;
-			if (!gameObject.activeInHierarchy) return null;
+			if (!gameObject.activeInHierarchy) return;
 			float start = Time.time;
-			if (queue == QueueMode.CompleteOthers)
-				foreach (Run r in runs) if (r.end > start) start = r.end;
-			runs.Add(new Run { clip = animation, start = start, end = start + Length(animation) });
-			return new AnimationState();
+			foreach (Run r in runs) if (r.end > start) start = r.end;
+			clips.Add(animation);
+			runs.Add(new Run { clip = animation, start = start, end = start + StandInLength });
 		}
 
 		public void Stop () { runs.Clear(); }
@@ -80,10 +60,8 @@ namespace UnityEngine
 			return false;
 		}
 
-		public void AddClip (AnimationClip clip, string newName)
-		{
-			clips[newName] = clip != null ? clip.length : StandInLength;
-		}
+		/// <summary>Every clip plays for the stand-in length, as the scene would have given none.</summary>
+		public void AddClip (AnimationClip clip, string newName) { clips.Add(newName); }
 
 		/// <summary>The clips this component is known to have: those added and those played by name.</summary>
 		public int GetClipCount () { return clips.Count; }

@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		/// <summary>Loads the scene at the end of the current frame.</summary>
 		public static void LoadLevel (int index) { Runtime.RequestScene(index); }
-		public static AsyncOperation LoadLevelAsync (int index) { return Runtime.RequestScene(index); }
+		public static void LoadLevelAsync (int index) { Runtime.RequestScene(index); }
 
 		public static void Quit () { Runtime.QuitRequested = true; }
 
@@ -33,7 +33,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Write(Convert.ToString(message), Environment.StackTrace, LogType.Log); }
-		public static void LogWarning (object message) { Write(Convert.ToString(message), Environment.StackTrace, LogType.Warning); }
 		public static void LogError (object message) { Write(Convert.ToString(message), Environment.StackTrace, LogType.Error); }
 
 		public static void LogException (Exception exception)

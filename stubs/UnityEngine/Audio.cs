@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public class AudioClip : Object { }
 
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		/// <summary>The calls made, in order: "Play", "Stop", "PlayOneShot NAME".</summary>
 		public readonly List<string> Calls = new List<string>();

@@ -3,24 +3,24 @@ using StandIn;
 
 namespace UnityEngine
 {
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		const float halfHeight = 5f;
 		static Camera found;
 
-		/// <summary>The enabled Camera on an active object tagged MainCamera.</summary>
+		/// <summary>The Camera on an active object tagged MainCamera.</summary>
 		public static Camera main
 		{
 			get
 			{
-				if (found != null && found.enabled && found.gameObject.activeInHierarchy && found.gameObject.tag == "MainCamera")
+				if (found != null && found.gameObject.activeInHierarchy && found.gameObject.tag == "MainCamera")
 					return found;
 				found = null;
 				foreach (GameObject go in Runtime.AllGameObjects())
 				{
 					if (go == null || !go.activeInHierarchy || go.tag != "MainCamera") continue;
 					Camera cam = Runtime.Peek<Camera>(go);
-					if (cam != null && cam.enabled) { found = cam; break; }
+					if (cam != null) { found = cam; break; }
 				}
 				return found;
 			}
@@ -47,9 +47,6 @@ namespace UnityEngine
 			return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z));
 		}
 
-		public Ray ScreenPointToRay (Vector3 s)
-		{
-			return new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, 0f)), new Vector3(0f, 0f, 1f));
-		}
+		public Ray ScreenPointToRay (Vector3 s) { return new Ray(); }
 	}
 }

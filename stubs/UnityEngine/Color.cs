@@ -22,18 +22,12 @@ namespace UnityEngine
 		public static bool operator != (Color a, Color b) { return !(a == b); }
 
 		public bool Equals (Color other) { return this == other; }
-		public override bool Equals (object obj) { return obj is Color c && this == c; }
-		public override int GetHashCode () { return HashCode.Combine(r, g, b, a); }
 		public override string ToString () { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
 	}
 
+	/// <summary>Nothing reads a rectangle back: nothing is drawn.</summary>
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
-		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect (float x, float y, float width, float height) { }
 	}
 }

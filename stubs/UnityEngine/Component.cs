@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour (coroutines, Invoke and messages by name).
+// Stand-in for UnityEngine.Component and MonoBehaviour (coroutines, Invoke and messages by name).
 using System;
 using System.Collections;
 using StandIn;
@@ -24,34 +24,9 @@ namespace UnityEngine
 
 		public T GetComponent<T> () { return owner.GetComponent<T>(); }
 		public Component GetComponent (Type type) { return owner.GetComponent(type); }
-
-		public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			owner.SendMessage(methodName, value, options);
-		}
-
-		public void SendMessage (string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
-
-		public bool CompareTag (string value) { return owner.tag == value; }
 	}
 
-	public class Behaviour : Component
-	{
-		internal bool enabledFlag = true;
-
-		public bool enabled
-		{
-			get { return enabledFlag; }
-			set
-			{
-				if (enabledFlag == value) return;
-				enabledFlag = value;
-				if (this is MonoBehaviour mb) Runtime.RefreshBehaviour(mb);
-			}
-		}
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		// Lifecycle state kept by the engine: Awake sent, OnEnable sent (and not yet OnDisable), Start sent.
 		internal bool awoken;
@@ -59,7 +34,6 @@ namespace UnityEngine
 		internal bool started;
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return Runtime.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine (string methodName) { return Runtime.StartCoroutine(this, methodName, null); }
 		public Coroutine StartCoroutine (string methodName, object value) { return Runtime.StartCoroutine(this, methodName, value); }
 		public void StopAllCoroutines () { Runtime.StopCoroutines(this); }
 		public void Invoke (string methodName, float time) { Runtime.Invoke(this, methodName, time); }

@@ -1,13 +1,11 @@
-// Stand-in for UnityEngine's yield instructions: YieldInstruction, Coroutine, WaitForSeconds, CustomYieldInstruction, AsyncOperation.
+// Stand-in for UnityEngine's coroutine types: Coroutine and WaitForSeconds.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-
 	/// <summary>A running coroutine: a stack of enumerators (nested ones on top) and what it waits for.</summary>
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -23,25 +21,10 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
-	}
-
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-
-		public object Current { get { return null; } }
-		public bool MoveNext () { return keepWaiting; }
-		public void Reset () { }
-	}
-
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
 		internal bool inPrefab;
 		readonly Transform ownTransform;
 
-		public GameObject () : this("New Game Object") { }
-
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -66,9 +64,5 @@ namespace UnityEngine
 		{
 			Runtime.SendMessage(this, methodName, value, options);
 		}
-
-		public void SendMessage (string methodName, SendMessageOptions options) { Runtime.SendMessage(this, methodName, null, options); }
-
-		public bool CompareTag (string value) { return tag == value; }
 	}
 }

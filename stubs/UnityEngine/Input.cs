@@ -5,13 +5,13 @@ namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public struct Touch
 	{
 		public TouchPhase phase { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
+		public Vector2 deltaPosition { get; }
 	}
 
 	public static class Input

@@ -13,20 +13,15 @@ namespace UnityEngine
 		}
 
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-
-		public static float Min (float a, float b) { return a < b ? a : b; }
-		public static float Max (float a, float b) { return a > b ? a : b; }
 	}
 
 	public static class Random
 	{
 		static System.Random generator = new System.Random();
-		static int currentSeed;
 
 		public static int seed
 		{
-			get { return currentSeed; }
-			set { currentSeed = value; generator = new System.Random(value); }
+			set { generator = new System.Random(value); }
 		}
 
 		/// <summary>An int in [min, max); min when max &lt;= min.</summary>
@@ -36,11 +31,6 @@ namespace UnityEngine
 			return generator.Next(min, max);
 		}
 
-		/// <summary>A float in [min, max].</summary>
-		public static float Range (float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
-
-		public static float value { get { return (float)generator.NextDouble(); } }
-
-		internal static void Reset () { seed = 0; generator = new System.Random(); }
+		internal static void Reset () { generator = new System.Random(); }
 	}
 }

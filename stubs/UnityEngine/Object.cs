@@ -20,8 +20,6 @@ namespace UnityEngine
 		/// <summary>False once destroyed (a component also dies with its GameObject).</summary>
 		internal virtual bool IsAlive { get { return !destroyed; } }
 
-		internal Object ShallowCopy () { return (Object)MemberwiseClone(); }
-
 		static bool IsNull (Object o) { return (object)o == null || !o.IsAlive; }
 
 		public static bool operator == (Object a, Object b)
@@ -33,14 +31,10 @@ namespace UnityEngine
 
 		public static bool operator != (Object a, Object b) { return !(a == b); }
 
-		public static implicit operator bool (Object o) { return !IsNull(o); }
-
 		public static void Destroy (Object obj) { Runtime.Destroy(obj); }
 		public static void DestroyImmediate (Object obj) { Runtime.Destroy(obj); }
 		public static void DontDestroyOnLoad (Object obj) { Runtime.KeepOnLoad(obj); }
 		public static Object Instantiate (Object original) { return Runtime.Instantiate(original); }
 		public static T Instantiate<T> (T original) where T : Object { return (T)Runtime.Instantiate(original); }
-
-		public override string ToString () { return name + " (" + GetType().FullName + ")"; }
 	}
 }

@@ -3,13 +3,8 @@ using StandIn;
 
 namespace UnityEngine
 {
-	public struct Ray
-	{
-		public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
-
-		public Vector3 origin { get; set; }
-		public Vector3 direction { get; set; }
-	}
+	/// <summary>Nothing reads a ray back: Raycast picks by the touch's object.</summary>
+	public struct Ray { }
 
 	public struct RaycastHit
 	{

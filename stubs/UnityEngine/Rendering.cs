@@ -30,8 +30,6 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Material () { }
-
 		public Texture mainTexture { get; set; }
 		public Color color { get; set; } = Color.white;
 		public int renderQueue { get; set; } = 2000;
@@ -74,8 +72,6 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Sprite () { }
-
 		public Texture2D texture { get; private set; }
 
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)

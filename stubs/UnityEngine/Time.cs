@@ -8,6 +8,5 @@ namespace UnityEngine
 		public static float deltaTime { get { return Runtime.FrameSeconds; } }
 		public static float time { get { return Runtime.Clock; } }
 		public static float realtimeSinceStartup { get { return Runtime.Clock; } }
-		public static int frameCount { get { return Runtime.FrameCount; } }
 	}
 }

@@ -88,7 +88,6 @@ namespace UnityEngine
 
 		public Vector3 localScale
 		{
-			get { return localScaleValue; }
 			set { localScaleValue = value; }
 		}
 
@@ -129,7 +128,6 @@ namespace UnityEngine
 
 		public Quaternion rotation
 		{
-			get { return localRotationValue; }
 			set { localRotationValue = value; }
 		}
 

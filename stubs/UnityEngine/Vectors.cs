@@ -14,15 +14,10 @@ namespace UnityEngine
 
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2(v.x, v.y); }
-		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static bool operator == (Vector2 a, Vector2 b) { return a.x == b.x && a.y == b.y; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
 
 		public bool Equals (Vector2 other) { return this == other; }
-		public override bool Equals (object obj) { return obj is Vector2 v && this == v; }
-		public override int GetHashCode () { return HashCode.Combine(x, y); }
-		public override string ToString () { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3 : IEquatable<Vector3>
@@ -32,12 +27,9 @@ namespace UnityEngine
 		public float z;
 
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) { this.x = x; this.y = y; z = 0f; }
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
-
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t)
 		{
@@ -49,21 +41,14 @@ namespace UnityEngine
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator - (Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
-		public static Vector3 operator * (Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator * (float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator / (Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator == (Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 		public static implicit operator Vector4 (Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }
 
 		public bool Equals (Vector3 other) { return this == other; }
-		public override bool Equals (object obj) { return obj is Vector3 v && this == v; }
-		public override int GetHashCode () { return HashCode.Combine(x, y, z); }
-		public override string ToString () { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 	}
 
-	public struct Vector4 : IEquatable<Vector4>
+	public struct Vector4
 	{
 		public float x;
 		public float y;
@@ -73,32 +58,15 @@ namespace UnityEngine
 		public Vector4 (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Vector4 zero { get { return new Vector4(0f, 0f, 0f, 0f); } }
-
-		public static implicit operator Vector3 (Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-		public static bool operator == (Vector4 a, Vector4 b) { return a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w; }
-		public static bool operator != (Vector4 a, Vector4 b) { return !(a == b); }
-
-		public bool Equals (Vector4 other) { return this == other; }
-		public override bool Equals (object obj) { return obj is Vector4 v && this == v; }
-		public override int GetHashCode () { return HashCode.Combine(x, y, z, w); }
-		public override string ToString () { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ", " + w.ToString("F1") + ")"; }
 	}
 
 	/// <summary>Kept as the Euler angles it was made from; the stand-in does no rotation maths.</summary>
-	public struct Quaternion : IEquatable<Quaternion>
+	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
 
 		public static Quaternion identity { get { return new Quaternion(); } }
 
 		public static Quaternion Euler (Vector3 euler) { return new Quaternion { eulerAngles = euler }; }
-		public static Quaternion Euler (float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
-
-		public static bool operator == (Quaternion a, Quaternion b) { return a.eulerAngles == b.eulerAngles; }
-		public static bool operator != (Quaternion a, Quaternion b) { return !(a == b); }
-
-		public bool Equals (Quaternion other) { return this == other; }
-		public override bool Equals (object obj) { return obj is Quaternion q && this == q; }
-		public override int GetHashCode () { return eulerAngles.GetHashCode(); }
 	}
 }

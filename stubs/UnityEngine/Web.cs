@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -32,8 +32,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return done; } }
-		public string error { get { return done ? failure : null; } }
-		public byte[] bytes { get { return done && data != null ? data : new byte[0]; } }
 
 		/// <summary>A new texture from the bytes each time; 8x8 when they are no image or the download failed.</summary>
 		public Texture2D texture
@@ -45,8 +43,6 @@ namespace UnityEngine
 				return tex;
 			}
 		}
-
-		public override bool keepWaiting { get { return !done; } }
 
 		public static string EscapeURL (string s) { return WebUtility.UrlEncode(s); }
 	}
