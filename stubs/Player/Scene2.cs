@@ -43,7 +43,7 @@ internal static class Scene2
 		"Personal/personalInfo_Obj-: avatarButton_Sprite=btn_avatarFrame btn_Personal_Exit Record/expTransform nameText winText lostText drawText winRateText coinText selfSprite/front_Frame selfSprite/back_Frame",
 		"History/history_Obj-: historyList_Anchor",
 		"Leaderboard/leaderboards_Obj-: rankList_Transform selfTexts btn_Leaderboard_Exit",
-		"Leaderboard/opponentInfo: btn_leaderboard_Info",
+		"Leaderboard/opponentInfo-: btn_leaderboard_Info",
 		"Titles/title_Obj-: title_Anchor btn_UpgradeTitle btn_UpgradeCoin btn_CoinUpgrade_Exit btn_UpgradeConfirm",
 		"WIP: btn_WIP_Exit",
 		"Daily/daily_Obj-/main_Obj: btn_daily_All btn_daily_Coin btn_daily_Diamond",
@@ -53,11 +53,12 @@ internal static class Scene2
 		"Friend/friend_Obj-: Input_Code btn_Confirm_Sprite=btn_Confirm btn_Share btn_Retrieve btn_RetrieveExtra friendList_Transform",
 		"Friend/friendRow: btn_Opponent",
 		"Friend/opponentInfo: btn_friend_Info",
-		// The clean-up loops keep exactly these children on the tables (while childCount > 4, 3, 1).
-		"GamePlay/GamePlayManager/playerTableTransforms: Effects/Frame Effects/Ribbon Effects/Text Pass YouWin Clear",
-		"GamePlay/GamePlayManager/cpu_1_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear",
-		"GamePlay/GamePlayManager/cpu_2_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear",
-		"GamePlay/GamePlayManager/cpu_3_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear",
+		// The clean-up loops keep exactly these children on the tables (while childCount > 4, 3, 1); Clear starts
+		// hidden, as Deactivate (leaving mid-game) would send an active one to the card pool.
+		"GamePlay/GamePlayManager/playerTableTransforms: Effects/Frame Effects/Ribbon Effects/Text Pass YouWin Clear-",
+		"GamePlay/GamePlayManager/cpu_1_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear-",
+		"GamePlay/GamePlayManager/cpu_2_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear-",
+		"GamePlay/GamePlayManager/cpu_3_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear-",
 		"GamePlay/GamePlayManager/dragonCards_Transform: YouWin",
 		// The hand-type buttons are the code's btn_*_Transform: hidden until ButtonCheck offers them.
 		"GamePlay/GamePlayManager/bottom_Transform/Bottom: btn_Play btn_Pass btn_Tip btn_Reset btn_Pair_Transform=btn_Pair- btn_Toak_Transform=btn_Toak- btn_Straight_Transform=btn_Straight- btn_Flush_Transform=btn_Flush- btn_FullHouse_Transform=btn_FullHouse- btn_Foak_Transform=btn_Foak- btn_SF_Transform=btn_StraightFlush-",
