@@ -36,16 +36,7 @@ public class DailyManager : MonoBehaviour {
 		LanguageSetting();
 
 		page = inPage;
-		goal = 0;
-		rules_Transform.localPosition = Vector3.zero;
-		coin_Anchor.localPosition = Vector3.zero;
-		diamond_Anchor.localPosition = Vector3.zero;
-
-		daily_Obj.SetActive(true);
-		main_Obj.SetActive(page == Page.MainDaily);
-		rules_Transform.gameObject.SetActive(page == Page.All);
-		coin_Anchor.gameObject.SetActive(page == Page.Coin);
-		diamond_Anchor.gameObject.SetActive(page == Page.Diamond);
+		ShowPage(true);
 
 		if (page == Page.MainDaily) {
 			daily_Anim.Play("MainDaily_In");
@@ -109,15 +100,23 @@ public class DailyManager : MonoBehaviour {
 	}
 
 	public void Close() {
+		ShowPage(false);
+	}
+
+	/// <summary>
+	/// Scrolls every page back to its start and shows the panel with the current page, or hides it all.
+	/// </summary>
+	private void ShowPage(bool open) {
 		goal = 0;
 		rules_Transform.localPosition = Vector3.zero;
 		coin_Anchor.localPosition = Vector3.zero;
 		diamond_Anchor.localPosition = Vector3.zero;
-		main_Obj.SetActive(false);
-		rules_Transform.gameObject.SetActive(false);
-		coin_Anchor.gameObject.SetActive(false);
-		diamond_Anchor.gameObject.SetActive(false);
-		daily_Obj.SetActive(false);
+
+		daily_Obj.SetActive(open);
+		main_Obj.SetActive(open && page == Page.MainDaily);
+		rules_Transform.gameObject.SetActive(open && page == Page.All);
+		coin_Anchor.gameObject.SetActive(open && page == Page.Coin);
+		diamond_Anchor.gameObject.SetActive(open && page == Page.Diamond);
 	}
 
 	/// <summary>

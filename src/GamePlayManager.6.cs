@@ -810,6 +810,7 @@ public partial class GamePlayManager : MonoBehaviour {
 		GameObject lastOne = null;
 		string type = string.Empty;
 		HandOrder nextOrder = HandOrder.South;
+		System.Action sortCards = null;
 
 		switch(handOrder)
 		{
@@ -822,6 +823,7 @@ public partial class GamePlayManager : MonoBehaviour {
 			lastOne = lastOne_Cpu_1;
 			type = "Left";
 			nextOrder = HandOrder.South;
+			sortCards = Sort_CPU_1_Cards;
 			break;
 		case HandOrder.North :
 			deck_List = cpu_2_Deck_List;
@@ -832,6 +834,7 @@ public partial class GamePlayManager : MonoBehaviour {
 			lastOne = lastOne_Cpu_2;
 			type = "Top";
 			nextOrder = HandOrder.West;
+			sortCards = Sort_CPU_2_Cards;
 			break;
 		case HandOrder.East :
 			deck_List = cpu_3_Deck_List;
@@ -842,6 +845,7 @@ public partial class GamePlayManager : MonoBehaviour {
 			lastOne = lastOne_Cpu_3;
 			type = "Right";
 			nextOrder = HandOrder.North;
+			sortCards = Sort_CPU_3_Cards;
 			break;
 		default :
 			return;
@@ -937,18 +941,7 @@ public partial class GamePlayManager : MonoBehaviour {
 			});
 			CardPlacement(playedTransforms, playedCards, tableTransform);
 
-			switch(handOrder)
-			{
-			case HandOrder.West :
-				Sort_CPU_1_Cards();
-				break;
-			case HandOrder.North :
-				Sort_CPU_2_Cards();
-				break;
-			case HandOrder.East :
-				Sort_CPU_3_Cards();
-				break;
-			}
+			sortCards();
 
 			countText.text = deck_List.Count.ToString();
 

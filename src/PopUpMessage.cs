@@ -19,7 +19,7 @@ public class PopUpMessage : MonoBehaviour {
 	// Pop-ups asked for while one is open wait here and open, in order, as each one is closed.
 	// An answer handler that opens a follow-up and then closes its own pop-up so leaves the
 	// follow-up on screen.
-	private Queue<object[]> waiting = new Queue<object[]>();
+	private Queue<System.Action> waiting = new Queue<System.Action>();
 
 	void Awake() {
 		popUpMessage_Obj.SetActive(false);
@@ -37,18 +37,18 @@ public class PopUpMessage : MonoBehaviour {
 		message = message.Replace("[currency]", GameManager.CurrencyType(currency));
 
 		if (popUpMessage_Obj.activeSelf) {
-			waiting.Enqueue(new object[]{message, buttons, type});
+			waiting.Enqueue(() => Show(message, buttons, type));
 			return;
 		}
 		Show(message, buttons, type);
 	}
 
 	public void Transition() {
-		object[] next = waiting.Count > 0 ? waiting.Dequeue() : null;
+		System.Action next = waiting.Count > 0 ? waiting.Dequeue() : null;
 
 		popUpMessage_Obj.SetActive(false);
 		if (next != null) {
-			Show((string)next[0], (string[])next[1], (int)next[2]);
+			next();
 		}
 	}
 

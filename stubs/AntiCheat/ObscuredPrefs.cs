@@ -7,7 +7,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	public static class ObscuredPrefs
 	{
-		static readonly object gate = new object();
 		static string loadedPath;
 		static Dictionary<string, object> prefs;
 
@@ -18,9 +17,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static bool HasKey(string key)
 		{
-			lock (gate) {
-				return Prefs().ContainsKey(key);
-			}
+			return Prefs().ContainsKey(key);
 		}
 
 		public static void SetBool(string key, bool value) { Set(key, value); }
@@ -34,18 +31,14 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		/// <summary>The stored value when the key holds one of type T, else the default.</summary>
 		static T Get<T>(string key, T defaultValue)
 		{
-			lock (gate) {
-				object value;
-				return Prefs().TryGetValue(key, out value) && value is T ? (T)value : defaultValue;
-			}
+			object value;
+			return Prefs().TryGetValue(key, out value) && value is T ? (T)value : defaultValue;
 		}
 
 		static void Set(string key, object value)
 		{
-			lock (gate) {
-				Prefs()[key] = value;
-				File.WriteAllText(loadedPath, JsonSerializer.Serialize(prefs));
-			}
+			Prefs()[key] = value;
+			File.WriteAllText(loadedPath, JsonSerializer.Serialize(prefs));
 		}
 
 		/// <summary>The preferences of the current data folder, read from its file when the folder changed.</summary>

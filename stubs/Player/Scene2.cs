@@ -139,7 +139,6 @@ internal static class Scene2
 				foreach (Type t in new[] { typeof(BoxCollider), typeof(Animation), typeof(tk2dSprite) }) face.AddComponent(t);
 				face.AddComponent<Cards>().spawner = poolRoot;
 			}
-			Runtime.RegisterPrefab(p[0], prefab);
 			pool.AddPrefab(prefab);
 		}
 	}

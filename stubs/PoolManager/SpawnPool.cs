@@ -77,19 +77,11 @@ namespace PathologicalGames
 		{
 			instance.gameObject.SetActive(true);
 			List<GameObject> tree = new List<GameObject>();
-			Collect(instance, tree);
+			StandIn.Runtime.Collect(instance.gameObject, tree);
 			foreach (GameObject gameObject in tree) {
 				gameObject.SendMessage("OnSpawned", this, SendMessageOptions.DontRequireReceiver);
 			}
 			return instance;
-		}
-
-		static void Collect(Transform transform, List<GameObject> tree)
-		{
-			tree.Add(transform.gameObject);
-			foreach (Transform child in transform) {
-				Collect(child, tree);
-			}
 		}
 
 		/// <summary>Deactivates a spawned instance and puts it back under the pool's root for reuse.</summary>

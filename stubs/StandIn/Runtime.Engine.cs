@@ -272,7 +272,8 @@ namespace StandIn
 			else obj.destroyed = true;
 		}
 
-		static void Collect (GameObject gameObject, List<GameObject> into)
+		/// <summary>The object and every object below it, parents first.</summary>
+		internal static void Collect (GameObject gameObject, List<GameObject> into)
 		{
 			into.Add(gameObject);
 			foreach (Transform child in gameObject.transform.children) Collect(child.owner, into);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -12,7 +11,7 @@ public class BootTests
 	public void SplashLoadsItsTexturesThenHandsOverToSceneOneAndThenSceneTwo()
 	{
 		Session session = new Session();
-		session.Start(Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")), false);
+		session.Start(Play.NewDataDir(), false);
 		Assert.Equal(0, Runtime.LoadedScene);
 		Splash splash = Runtime.Peek<Splash>(Runtime.AllGameObjects().Single(o => o.name == "Splash"));
 		Material[][] groups = { splash.menu_Materials, splash.coin_Materials, splash.setting_Materials };

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -37,16 +36,11 @@ public class PlatformTests
 		public void onMissionWallEnd() { }
 	}
 
-	static string NewDataDir()
-	{
-		return Path.Combine(Path.GetTempPath(), "platform-tests-" + Guid.NewGuid().ToString("N"));
-	}
-
 	/// <summary>A fresh engine and data folder, and a listener for the client's callbacks.</summary>
 	static Listener Fresh(bool offline = false)
 	{
 		Runtime.Reset();
-		Runtime.DataDir = NewDataDir();
+		Runtime.DataDir = Play.NewDataDir();
 		Runtime.Offline = offline;
 		return new GameObject("Listener").AddComponent<Listener>();
 	}
@@ -299,7 +293,7 @@ public class PlatformTests
 	public void TemplateActivateCalls()
 	{
 		Session session = new Session();
-		session.Start(NewDataDir(), false);
+		session.Start(Play.NewDataDir(), false);
 		new GameObject("ZendeNexTemplate").AddComponent<ZendeNexTemplate>();
 		TemplateBehavior b = new TemplateBehavior();
 
