@@ -73,6 +73,7 @@ namespace StandIn
 			behaviours.Clear();
 			coroutines.Clear();
 			invokes.Clear();
+			doomed.Clear();
 			builtObjects = null;
 			frameCount = 0;
 			pendingScene = -1;
@@ -126,6 +127,8 @@ namespace StandIn
 			RunInvokes();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.live && mb.IsAlive) Send(mb, "OnGUI");
+			foreach (Object o in doomed.ToArray()) Destroy(o);
+			doomed.Clear();
 			if (pendingScene >= 0) LoadScene(pendingScene);
 			if (FrameEnded != null) FrameEnded();
 			frameCount++;
@@ -235,6 +238,14 @@ namespace StandIn
 			Transform parent = transform.parentTransform;
 			if (parent != null && parent.owner.inPrefab != gameObject.inPrefab) SetPrefab(gameObject, parent.owner.inPrefab);
 			RefreshTree(gameObject);
+		}
+
+		static readonly List<Object> doomed = new List<Object>();
+
+		/// <summary>Object.Destroy: as in Unity, the object goes at the end of the frame.</summary>
+		internal static void DestroyLater (Object obj)
+		{
+			if ((object)obj != null && !doomed.Contains(obj)) doomed.Add(obj);
 		}
 
 		internal static void Destroy (Object obj)

@@ -31,7 +31,7 @@ namespace UnityEngine
 
 		public static bool operator != (Object a, Object b) { return !(a == b); }
 
-		public static void Destroy (Object obj) { Runtime.Destroy(obj); }
+		public static void Destroy (Object obj) { Runtime.DestroyLater(obj); }
 		public static void DestroyImmediate (Object obj) { Runtime.Destroy(obj); }
 		public static void DontDestroyOnLoad (Object obj) { Runtime.KeepOnLoad(obj); }
 		public static Object Instantiate (Object original) { return Runtime.Instantiate(original); }
