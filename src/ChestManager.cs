@@ -263,11 +263,11 @@ public class ChestManager : MonoBehaviour
 				
 				// When opened, return to menu after a short while
 				timer += Time.deltaTime;
-				// Three seconds after the sparkle starts, the scene resets back to the menu.
+				// Three seconds after the sparkle starts, the scene goes back to the menu.
 				if (timer >= 3f)
 				{
 					GameManager.destinationScene = CurrentScene.Menu;
-					GameManager.sceneState = State.Reset;
+					GameManager.sceneState = State.Transition;
 				}
 				break;
 			}

@@ -1693,6 +1693,7 @@ public class ZendeNexGamble : MonoBehaviour
         // The user data is read before deleteTradeAndCallback removes the entry, because it cannot
         // be recovered afterwards.
         tradeInfoStamp.userData = tradeValue.Contains(JSONKEY_USER_DATA) ? toString(tradeValue[JSONKEY_USER_DATA]) : string.Empty;
+        networkData[JSONKEY_LATEST_USER_DATA] = tradeInfoStamp.userData;
 
         deleteTradeAndCallback(tradeKey, true, pack);
     }
@@ -1839,6 +1840,7 @@ public class ZendeNexGamble : MonoBehaviour
             playRanking = parseRankingData((Hashtable)data["play_count"]);
             coinRanking = parseRankingData((Hashtable)data["coin"]);
             diamondRanking = parseRankingData((Hashtable)data["gem"]);
+            totalLevelRanking = parseRankingData((Hashtable)data["overall_level"]);
             pack.callback(true);
             break;
         case ACTION_INVITE_INFO:

@@ -49,6 +49,9 @@ internal static class GameServer
 	{
 		public List<User> Users = new List<User>();
 		public Dictionary<string, string> Tickets = new Dictionary<string, string>();
+		// Posted by hand: lobby messages as rows of message, two button labels and kind; in-game alerts.
+		public List<string[]> LobbyMessages = new List<string[]>();
+		public List<string> Alerts = new List<string>();
 	}
 
 	// The request being answered.
@@ -61,8 +64,7 @@ internal static class GameServer
 	/// <summary>The reply to ACTION, or null with ERROR set to the refusal's code.</summary>
 	internal static Hashtable Handle(string action, Hashtable request, out string error)
 	{
-		string path = Path.Combine(Runtime.DataDir, "server.json");
-		state = File.Exists(path) ? JsonSerializer.Deserialize<State>(File.ReadAllText(path), Options) : NewState();
+		state = Load();
 		me = Find(PlayerUid);
 		payload = request;
 		reply = new Hashtable();
@@ -71,8 +73,20 @@ internal static class GameServer
 		if (error != null) {
 			return null;
 		}
-		File.WriteAllText(path, JsonSerializer.Serialize(state, Options));
+		Save(state);
 		return reply;
+	}
+
+	static string StatePath { get { return Path.Combine(Runtime.DataDir, "server.json"); } }
+
+	internal static State Load()
+	{
+		return File.Exists(StatePath) ? JsonSerializer.Deserialize<State>(File.ReadAllText(StatePath), Options) : NewState();
+	}
+
+	internal static void Save(State s)
+	{
+		File.WriteAllText(StatePath, JsonSerializer.Serialize(s, Options));
 	}
 
 	static State NewState()
@@ -113,6 +127,7 @@ internal static class GameServer
 			data["play_count"] = Rank(u => u.PlayCount);
 			data["coin"] = Rank(u => u.Coin);
 			data["gem"] = Rank(u => u.Gem);
+			data["overall_level"] = Rank(u => u.TitleLevel);
 			reply["data"] = data;
 			return null;
 		case "game_random_user":

@@ -1,4 +1,5 @@
 // Stands in for the platform's outside services: ads, offer wall, lobby messages, share, support, notifications, scores, achievements, analytics, crash reports, rating and asset bundles.
+using System.Collections.Generic;
 using UnityEngine;
 
 public partial class ZendeNex
@@ -32,21 +33,29 @@ public partial class ZendeNex
 		return 0;
 	}
 
-	/// <summary>The lobby message: none (an empty list).</summary>
+	/// <summary>The first lobby message posted in the server's state file; none (an empty list) offline or when none is posted.</summary>
 	public static void GetLobbyPopupMessage(GameObject go, string callback, bool hasPlayed)
 	{
-		Send(go, callback, new string[0]);
+		List<string[]> posted = HasNetwork() ? GameServer.Load().LobbyMessages : new List<string[]>();
+		Send(go, callback, posted.Count > 0 ? posted[0] : new string[0]);
 	}
 
+	/// <summary>Takes the first lobby message off the posted list.</summary>
 	public static void ConfirmLobbyPopupMessage(GameObject go, string callback)
 	{
 		Record("ConfirmLobbyPopupMessage");
+		GameServer.State state = GameServer.Load();
+		if (HasNetwork() && state.LobbyMessages.Count > 0) {
+			state.LobbyMessages.RemoveAt(0);
+			GameServer.Save(state);
+		}
 		Send(go, callback, 0);
 	}
 
+	/// <summary>The in-game alerts posted in the server's state file; none offline.</summary>
 	public static string[] GetInGameAlertMessage()
 	{
-		return new string[0];
+		return HasNetwork() ? GameServer.Load().Alerts.ToArray() : new string[0];
 	}
 
 	public static void Share(string title, string subject, string body)

@@ -15,9 +15,35 @@ public class MenuJobsTests
 		Assert.Equal(31000, (double)GameManager.gameSave.Currency);
 		Assert.Matches(new Regex(@"^03:59:\d\d$"), GameManager.chest_Manager.counterText.text);
 
-		// Opened: until the cooldown ends a tap gives nothing.
+		// Opened: until the cooldown ends a tap gives nothing; three seconds after the sparkle, the menu.
 		s.Type("tap Chest_Close", "wait 1");
 		Assert.Equal(31000, (double)GameManager.gameSave.Currency);
+		Assert.Contains("currencyText \"31,000\"", s.Type("wait 6", "show currencyText"));
+		Assert.Equal(CurrentScene.Menu, GameManager.currentScene);
+	}
+
+	[Fact]
+	public void APostedLobbyMessageShowsOnTheMenuUntilConfirmedAndADiscountOfferLeadsToThePurchase()
+	{
+		string dir = Play.NewDataDir();
+		Session s = Play.AtMenu(false, dir);
+		Play.Post(dir, "LobbyMessages", new[] { new[] { "Double coins!", "Go", "Later", "notice" }, new[] { "Sale", "Buy", "Later", "purchaseDiscount" } });
+		string[] backToMenu = { "tap btn_menu_ChestPage", "wait 3", "key escape", "wait 3", "show PopUp" };
+		string shown = s.Type(backToMenu);
+		Assert.Contains("Message \"Double coins!\"", shown);
+		Assert.Contains("btn_pop_No \"Later\"", shown);
+		Assert.Contains("btn_pop_Yes \"Go\"", shown);
+
+		// No leaves it posted; Yes confirms it, and the next one is the offer for a player who never bought.
+		s.Type("tap btn_pop_No", "wait 2");
+		Assert.Equal(State.Listening, GameManager.sceneState);
+		Assert.Contains("Message \"Double coins!\"", s.Type(backToMenu));
+		s.Type("tap btn_pop_Yes", "wait 2");
+		Assert.Equal(State.Listening, GameManager.sceneState);
+		shown = s.Type(backToMenu);
+		Assert.Contains("Message \"" + GameManager.TextString("Others", "IAB_Message_1", "EN_US") + "\"", shown);
+		Assert.Contains("btn_pop_Yes \"Buy\"", shown);
+		Assert.Contains("The purchase was cancelled.", s.Type("tap btn_pop_Yes", "wait 3", "show PopUp"));
 	}
 
 	[Fact]

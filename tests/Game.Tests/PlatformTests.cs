@@ -219,7 +219,7 @@ public class PlatformTests
 		ZendeNexGamble.TradeInfo trade = ZendeNexGamble.GetLatestAccomplishedTrade();
 		Assert.False(trade.isDone);
 		Assert.Equal("my note", trade.userData);
-		Assert.Equal(string.Empty, ZendeNexGamble.GetLatestTradeUserData());
+		Assert.Equal("my note", ZendeNexGamble.GetLatestTradeUserData());
 		Assert.False(ZendeNexGamble.HasUnaccomplishedTrade(ZendeNexGamble.Trade.UpgradeBuilding, box));
 		Assert.False(Ask(l, go => ZendeNexGamble.AccomplishTrade(l, go, "Done", ZendeNexGamble.Trade.UpgradeBuilding, box)));
 	}
@@ -234,6 +234,9 @@ public class PlatformTests
 		Assert.Equal(2d, ZendeNexGamble.RankingPlay.myValue);
 		Assert.Equal(1d, ZendeNexGamble.RankingWin.myValue);
 		Assert.Equal(300d, ZendeNexGamble.RankingCoin.myValue);
+		// By total level: the twelve other users (levels 3 to 36) above the new player (level 1).
+		Assert.Equal(13, ZendeNexGamble.RankingTotalLevel.myRanking);
+		Assert.Equal(36, ZendeNexGamble.RankingTotalLevel.rankingDatas[0].totalLevel);
 	}
 
 	[Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>Starts the game through the Player, as a person starting it would, and types commands.</summary>
@@ -19,6 +21,15 @@ static class Play
 		File.WriteAllText(Path.Combine(dir, "save.json"), json);
 		File.WriteAllText(Path.Combine(dir, "save_version.txt"), dataVersion.ToString());
 		return dir;
+	}
+
+	/// <summary>Posts a list in the game-server stand-in's state file, as a person would by editing it.</summary>
+	public static void Post(string dataDir, string list, object rows)
+	{
+		string path = Path.Combine(dataDir, "server.json");
+		JsonNode state = JsonNode.Parse(File.ReadAllText(path));
+		state[list] = JsonSerializer.SerializeToNode(rows);
+		File.WriteAllText(path, state.ToJsonString());
 	}
 
 	/// <summary>A fresh start (or a start on the given data folder) run until the menu listens.</summary>

@@ -301,7 +301,8 @@ public class TableTests
 	public void RoundsSettleByTheCardsLeftAndTheNextGamePopUpLeadsToTheNextRoundOrTheMenu()
 	{
 		string dir = Play.SavedGame("{\"PlayerName\":\"P\",\"IsFirstTime\":false,\"Currency\":100000}");
-		Session s = Play.AtMenu(true, dir);
+		Session s = Play.AtMenu(false, dir);
+		Play.Post(dir, "Alerts", new[] { "Maintenance tonight" });
 		// Table 1, below the coins' bracket (table 2).
 		s.Type("tap btn_menu_Play", "wait 2", "tap 1/btn_Level", "wait 1", "tap btn_pop_Yes", "wait 6");
 		double ppc = 20;
@@ -311,6 +312,9 @@ public class TableTests
 		for (int round = 0; round < 3; round++)
 		{
 			PlaySettledRound(s, ppc, round == 0);
+			// The posted alert shows on the scores.
+			Assert.Equal("Maintenance tonight", GameManager.gameOver_Manager.gem_Obj.transform.Find("Text").GetComponent<TextMesh>().text);
+			Assert.True(GameManager.gameOver_Manager.gem_Obj.activeSelf);
 			int type = NextGame(s);
 			if (round == 2) break;
 			int level = GameManager.currentLevel, adds = GameManager.gameSave.Daily_Add;
