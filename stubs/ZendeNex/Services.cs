@@ -44,8 +44,8 @@ public partial class ZendeNex
 	public static void ConfirmLobbyPopupMessage(GameObject go, string callback)
 	{
 		Record("ConfirmLobbyPopupMessage");
-		GameServer.State state = GameServer.Load();
-		if (HasNetwork() && state.LobbyMessages.Count > 0) {
+		GameServer.State state = HasNetwork() ? GameServer.Load() : new GameServer.State();
+		if (state.LobbyMessages.Count > 0) {
 			state.LobbyMessages.RemoveAt(0);
 			GameServer.Save(state);
 		}
