@@ -1581,6 +1581,8 @@ public partial class GamePlayManager : MonoBehaviour
                             {
                                 // At an empty table, four plus one is accepted when any selected
                                 // card is (1,1). currentHands takes that card's x and y.
+                                currentHands = Vector4.zero;
+                                canPlayHands = false;
                                 for (int a = 0; a < tempSelections.Count; a++)
                                 {
                                     if (tempSelections[a].x == 1 && tempSelections[a].y == 1)
@@ -1593,6 +1595,8 @@ public partial class GamePlayManager : MonoBehaviour
                             }
                             else if(currentFlushCounts == 1)
                             {
+                                currentHands = Vector4.zero;
+                                canPlayHands = false;
                                 for (int a = 0; a < tempSelections.Count; a++)
                                 {
                                     if (tempSelections[a].x == 1 && tempSelections[a].y == 1)
@@ -1642,6 +1646,8 @@ public partial class GamePlayManager : MonoBehaviour
 
                                 if (_i_fullH)
                                 {
+                                    currentHands = Vector4.zero;
+                                    canPlayHands = false;
                                     for (int a = 0; a < tempSelections.Count; a++)
                                     {
                                         // At an empty table the full house must also hold the
@@ -1984,8 +1990,8 @@ public partial class GamePlayManager : MonoBehaviour
                                         }
                                         else
                                         {
-                                            currentHands = new Vector4(4.0f, tempSelections[0].x + 0, tempSelections[4].y + 0, tempSelections[4].x + 11);
-                                            canPlayHands = true;
+                                            currentHands = Vector4.zero;
+                                            canPlayHands = false;
                                         }
                                     }
                                     else if (tempSelections[0].x == 1 && tempSelections[3].x == 12)
@@ -2160,6 +2166,11 @@ public partial class GamePlayManager : MonoBehaviour
                                         currentHands = new Vector4(7.0f, tempSelections[3].x + 0, tempSelections[4].y + 0, tempSelections[4].x + tempSelections[3].x);
                                     }
                                 }
+                                else
+                                {
+                                    currentHands = Vector4.zero;
+                                    canPlayHands = false;
+                                }
                             }
                             else if (currentFoAKCounts == 1)
                             {
@@ -2235,6 +2246,11 @@ public partial class GamePlayManager : MonoBehaviour
                                     currentFlush.Add(tempSelections[2].x);
                                     currentFlush.Add(tempSelections[3].x);
                                     currentFlush.Add(tempSelections[4].x);
+                                }
+                                else
+                                {
+                                    currentHands = Vector4.zero;
+                                    canPlayHands = false;
                                 }
                             }
                             else
@@ -2339,6 +2355,11 @@ public partial class GamePlayManager : MonoBehaviour
                                     {
                                         currentHands = new Vector4(7.0f, tempSelections[3].x + 0, tempSelections[4].y + 0, tempSelections[4].x + tempSelections[3].x);
                                     }
+                                }
+                                else
+                                {
+                                    currentHands = Vector4.zero;
+                                    canPlayHands = false;
                                 }
                             }
                             else if (currentFoAKCounts == 1)
@@ -2466,6 +2487,11 @@ public partial class GamePlayManager : MonoBehaviour
                                     {
                                         currentHands = new Vector4(7.0f, tempSelections[3].x + 0, tempSelections[4].y + 0, tempSelections[4].x + tempSelections[3].x);
                                     }
+                                }
+                                else
+                                {
+                                    currentHands = Vector4.zero;
+                                    canPlayHands = false;
                                 }
                             }
                             else if (currentFoAKCounts == 1)
@@ -2616,8 +2642,8 @@ public partial class GamePlayManager : MonoBehaviour
                                     }
                                     else
                                     {
-                                            currentHands = new Vector4(7.0f, tempSelections[0].x + 0, tempSelections[4].y + 0, tempSelections[4].x + 11);
-                                            canPlayHands = true;
+                                            currentHands = Vector4.zero;
+                                            canPlayHands = false;
                                     }
                                     
                                 }
