@@ -259,11 +259,12 @@ public partial class GamePlayManager : MonoBehaviour
 								for (int i = 0; i < tempSelections.Count; i++)
 								{
 									// Looks for the opening card anywhere in the selection. y and
-									// z come from that card, not from the four of a kind.
+									// z come from the four of a kind, not from that card.
 									if (tempSelections[i].x == 1 && tempSelections[i].y == 1) // 為1 基本上一定是最小的 做判斷用
 									{
 										//4條基本上不需要比較花色 前面才判斷過
-										currentHands = new Vector4(6, tempSelections[i].x, tempSelections[i].y, 0);
+										var quadCard = tempSelections[0].x == tempSelections[1].x ? tempSelections[0] : tempSelections[2];
+										currentHands = new Vector4(6, quadCard.x, quadCard.y, 0);
 										break;
 									}
 								}
@@ -567,9 +568,13 @@ public partial class GamePlayManager : MonoBehaviour
 										{ //情境三：ＴＪＱＫ皆同花色時，A就最大咖了 若待拖出牌恰為 T->JQKA 且其中一蘿蔔的「靛青」剛好比桌面牌還小的時候才會是最大咖的情境，故正常邏輯應為JQKA vs 10JQK
 											currentHands = Vector4.zero;
 										}
-										else
+										else if (tempSelections[4].x + 11 == tempCurrentTableHands.w)
 										{//情境二：相同牌可以出的條件
 											currentHands = new Vector4(4, tempSelections[0].x, tempSelections[4].y, tempSelections[4].x + 11);
+										}
+										else
+										{
+											currentHands = new Vector4(0, 0, 0, 0);
 										}
 									}
 									else if (tempSelections[0].x == 1 && tempSelections[3].x == 12)
@@ -1023,9 +1028,13 @@ public partial class GamePlayManager : MonoBehaviour
 									{ //情境三：ＴＪＱＫ皆同花色時，A就最大咖了 若待拖出牌恰為 T->JQKA 且其中一蘿蔔的「靛青」剛好比桌面牌還小的時候才會是最大咖的情境，故正常邏輯應為JQKA vs 10JQK
 										currentHands = Vector4.zero;
 									}
-									else
+									else if (tempSelections[4].x + 11 == tempCurrentTableHands.w)
 									{
 										currentHands = new Vector4(7, tempSelections[0].x, tempSelections[4].y, tempSelections[4].x + 11);
+									}
+									else
+									{
+										currentHands = new Vector4(0, 0, 0, 0);
 									}
 								}
 								else if (tempSelections[0].x == 1 && tempSelections[3].x == 12)
