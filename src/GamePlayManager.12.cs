@@ -66,9 +66,8 @@ private int HasStraight(float value_1,List<Vector3> straightList)
 	{
 	//Loop Until It Checks All Cards
 	 bool findSuite = false;
-		// The for loop always runs to the end and then sets findSuite, so this while runs exactly
-		// once. With an empty list the for body never runs, findSuite stays false and the while
-		// never exits.
+		// The for loop always runs to the end and findSuite is then set, so this while runs exactly
+		// once, even with an empty list.
 		while(findSuite == false)
 		{
 			for(int i=0; i<straightList.Count; i++)
@@ -172,6 +171,7 @@ private int HasStraight(float value_1,List<Vector3> straightList)
 				if(i >= straightList.Count-1 && findSuite == false)
 				{ findSuite = true; }
 			}
+			findSuite = true;
 		}
 	}
 		   // Runs even when value_1 < 9, but no case below 12 does anything, so only 12 and 13 add
@@ -299,6 +299,7 @@ private int HasStraight(float value_1,List<Vector3> straightList)
 					   if(i >= straightList.Count-1 && isRoayal_2 == false)
 					   { isRoayal_2 = true; }
 				   }
+				   isRoayal_2 = true;
 				   }
 				   break;
 			  // Wrap run K,A,2,3,4 starting from value_1 = 13; the ace is index i.
@@ -408,6 +409,7 @@ private int HasStraight(float value_1,List<Vector3> straightList)
 					   if(i >= straightList.Count-1 && isRoayal_3 == false)
 					   { isRoayal_3 = true; }
 				   }
+				   isRoayal_3 = true;
 				   }
 				   break;
 		   }
