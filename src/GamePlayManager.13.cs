@@ -4128,7 +4128,7 @@ public partial class GamePlayManager : MonoBehaviour
 
                             break;
                     }
-                    if(i < tempList.Count - 3 && i == 0)
+                    if(i < tempList.Count - 3 && i >= 0)
                     {
                         if (HasFourOfAKind(tempList[i].x, tempList[i + 1].x, tempList[i + 2].x, tempList[i + 3].x))
                         {
