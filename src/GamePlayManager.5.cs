@@ -719,7 +719,7 @@ public partial class GamePlayManager : MonoBehaviour {
 					upper_Player.gameObject.SetActive(true);
 					upper_Player.SetSprite("GameUI_Diamond3");
 
-				} else {
+				} else if(i == 0) {
 					btn_Pass_Sprite.FindChild("Left").GetComponent<tk2dSprite>().SetSprite("btn_bg_green");
 					btn_Pass_Sprite.FindChild("Right").GetComponent<tk2dSprite>().SetSprite("btn_bg_green");
 					btn_Pass_Sprite.FindChild("btn_word_pass").GetComponent<tk2dSprite>().SetSprite("btn_word_pass");
