@@ -644,9 +644,9 @@ public partial class GamePlayManager : MonoBehaviour {
 			
 			foreach(Transform thechild in playerTableTransforms)
 			{
-				// Unlike ClosingGame, Clear is not excluded here, so a Clear child on the player
-				// table is despawned if active.
-				if(thechild.name != "Effects" && thechild.name != "Pass" && thechild.name != "YouWin")
+				// As in ClosingGame, Clear is excluded here, so the player table keeps its Clear
+				// child.
+				if(thechild.name != "Effects" && thechild.name != "Pass" && thechild.name != "YouWin" && thechild.name != "Clear")
 				{
 					if(thechild.gameObject.activeSelf == true)
 					{

@@ -54,7 +54,7 @@ internal static class Scene2
 		"Friend/friendRow: btn_Opponent",
 		"Friend/opponentInfo: btn_friend_Info",
 		// The clean-up loops keep exactly these children on the tables (while childCount > 4, 3, 1); Clear starts
-		// hidden, as Deactivate (leaving mid-game) would send an active one to the card pool.
+		// hidden, as no code shows it (the tables' animations would).
 		"GamePlay/GamePlayManager/playerTableTransforms: Effects/Frame Effects/Ribbon Effects/Text Pass YouWin Clear-",
 		"GamePlay/GamePlayManager/cpu_1_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear-",
 		"GamePlay/GamePlayManager/cpu_2_TableTransform: Effects/Frame Effects/Ribbon Effects/Text Pass Clear-",
