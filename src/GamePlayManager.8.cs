@@ -524,6 +524,7 @@ public partial class GamePlayManager : MonoBehaviour {
 					tt.FindChild("Card").GetComponent<tk2dSprite>().SortingOrder = i;
 					cpu_1_Deck_List[i] = new Vector3(cpu_1_Deck_List[i].x,cpu_1_Deck_List[i].y,100+(i*1)) ;
 					sortTransform_List.Add(tt);
+					currentTransform_List.Remove(tt);
 					break;
 				}
 			}
@@ -547,6 +548,7 @@ public partial class GamePlayManager : MonoBehaviour {
 					tt.FindChild("Card").GetComponent<tk2dSprite>().SortingOrder = i;
 					cpu_2_Deck_List[i] = new Vector3(cpu_2_Deck_List[i].x,cpu_2_Deck_List[i].y,100+(i*1)) ;
 					sortTransform_List.Add(tt);
+					currentTransform_List.Remove(tt);
 					break;
 				}
 			}
@@ -570,6 +572,7 @@ public partial class GamePlayManager : MonoBehaviour {
 					tt.FindChild("Card").GetComponent<tk2dSprite>().SortingOrder = i;
 					cpu_3_Deck_List[i] = new Vector3(cpu_3_Deck_List[i].x,cpu_3_Deck_List[i].y,100+(i*1)) ;
 					sortTransform_List.Add(tt);
+					currentTransform_List.Remove(tt);
 					break;
 				}
 			}
