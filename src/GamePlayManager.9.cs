@@ -158,7 +158,7 @@ public partial class GamePlayManager : MonoBehaviour
                     // don't remove cards while scoring the next.
                     indexValue.Clear();
 
-                    tempTransformValue.Clear();
+                    tempRemoveList.Clear();
                     tempTransform.Clear();
                     // The remaining hand is sorted by x and then given new z keys in that order.
                     // This keeps the simulated hand in the same layout the seat uses on screen.
@@ -308,6 +308,21 @@ public partial class GamePlayManager : MonoBehaviour
                         // was already empty before the first turn.
                         if (sim_Cpu_1_Deck_List.Count <= 0 || sim_Cpu_2_Deck_List.Count <= 0 || sim_Cpu_3_Deck_List.Count <= 0 || sim_Cpu_4_Deck_List.Count <= 0)
                         {
+                            // A play that empties this seat's hand wins the run before any turn.
+                            if (forceStopValue == 1 && i < possibleHandsValue.Count && tempList.Count <= 0)
+                            {
+                                resultIndex[i].y += 1;
+                                double wonScore = 0;
+                                if (currentCPU != "CPU_1")
+                                    wonScore += GameManager.gameOver_Manager.GameOverCalculation((double)sim_Cpu_1_Deck_List.Count, sim_Cpu_1_Multiplier, sim_Winner_Multiplier);
+                                if (currentCPU != "CPU_2")
+                                    wonScore += GameManager.gameOver_Manager.GameOverCalculation((double)sim_Cpu_2_Deck_List.Count, sim_Cpu_2_Multiplier, sim_Winner_Multiplier);
+                                if (currentCPU != "CPU_3")
+                                    wonScore += GameManager.gameOver_Manager.GameOverCalculation((double)sim_Cpu_3_Deck_List.Count, sim_Cpu_3_Multiplier, sim_Winner_Multiplier);
+                                if (currentCPU != "CPU_4")
+                                    wonScore += GameManager.gameOver_Manager.GameOverCalculation((double)sim_Cpu_4_Deck_List.Count, sim_Cpu_4_Multiplier, sim_Winner_Multiplier);
+                                resultIndex[i].w += (float)wonScore;
+                            }
                             forceStop = true;
                             break;
                         }
