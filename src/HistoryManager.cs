@@ -181,9 +181,8 @@ public class HistoryManager : MonoBehaviour
 
 		for(int i = 0; i < GameManager.historyData.Count; i++)
 		{
-			// Dates are stored back as longs, or 0 when they fail to parse, so the sort below can
-			// parse every entry; an entry whose Date is null is left as is and would make that
-			// parse throw.
+			// Dates are stored back as longs, or 0 when they fail to parse or are null, so the sort
+			// below can parse every entry.
 			if(GameManager.historyData[i]["Date"] != null)
 			{
 				if(!long.TryParse(GameManager.historyData[i]["Date"].ToString(), out conversion))
@@ -194,6 +193,10 @@ public class HistoryManager : MonoBehaviour
 				{
 					GameManager.historyData[i]["Date"] = conversion;
 				}
+			}
+			else
+			{
+				GameManager.historyData[i]["Date"] = 0;
 			}
 		}
 		int cardAmount = 1;
