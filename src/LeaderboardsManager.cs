@@ -654,9 +654,10 @@ public class LeaderboardsManager : MonoBehaviour {
         // Profile Pic
         if (www.isDone)
         {
-            if (www.texture.width != 8 && www.texture.height != 8)
+            Texture2D selfTexture = www.texture;
+            www.Dispose();
+            if (selfTexture.width != 8 && selfTexture.height != 8)
             {
-                Texture2D selfTexture = www.texture;
                 TextureScale.Bilinear(selfTexture, 129, 129);
                 // The row may have been despawned while waiting; the texture is still cached for
                 // later use.
@@ -669,6 +670,7 @@ public class LeaderboardsManager : MonoBehaviour {
             }
             else
             {
+                Destroy(selfTexture);
                 if (sprite != null)
                 {
                     sprite.sprite = DefaultSprite;

@@ -44,6 +44,9 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Lets go of the downloaded bytes.</summary>
+		public void Dispose () { data = null; }
+
 		public static string EscapeURL (string s) { return WebUtility.UrlEncode(s); }
 	}
 }
