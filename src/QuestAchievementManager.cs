@@ -604,8 +604,8 @@ public class QuestAchievementManager : MonoBehaviour {
 
 		//추가된 게있는지 확인
 		if((tempLevel - savedLevel) > 0){
-			// The count is set to zero here and never raised in this class.
-			tempQuestCounts = 0;
+			// One is added here for each quest with a reward still to collect.
+			tempQuestCounts++;
 			limit = true;
 			tempLevel = savedLevel;
 		}
@@ -751,7 +751,7 @@ public class QuestAchievementManager : MonoBehaviour {
 
 		//추가된 게있는지 확인
 		if((tempLevel - savedLevel) > 0){
-			tempAchievementCounts = 0;
+			tempAchievementCounts++;
 			limit = true;
 			tempLevel = savedLevel;
 		}
