@@ -326,8 +326,8 @@ public class TitlesManager : MonoBehaviour
 			}
 		}
 
-		// This uses the unscaled card width 5, unlike the goal set in Initialization.
-		goal = 5 - ((int)GameManager.gameSave.CurrentTitle * 5);
+		// This uses the scaled card width, matching the goal set in Initialization.
+		goal = minBoundary - ((int)GameManager.gameSave.CurrentTitle * minBoundary);
 
 		for(int i = 0; i < title_Transforms.Length; i++)
 		{
