@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -1680,27 +1681,7 @@ public class TouchManager : MonoBehaviour {
 						break;
 
 					case "btn_ScreenShot":
-						// ReadPixels copies the current screen into a texture sized to the screen.
-						// What it captures depends on what has been drawn at the moment of the
-						// call.
-						Texture2D screen = new Texture2D (Screen.width, Screen.height);
-						screen.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
-						screen.Apply ();
-						if (GameManager.gamePlay_Manager.didPlayerWin) {
-							string win = GameManager.TextString ("Others", "ScreenShare_Body_Win", GameManager.language_Type);
-							// "[Name]" is emptied because the player's name is put in front of the
-							// whole text below.
-							win = win.Replace ("[Name]", string.Empty);
-							win = win.Replace ("[Coin]", GameManager.CurrencyType(GameManager.gameOver_Manager.score_Player_GameOver));
-							win = win.Replace ("\\n", "\n");
-							ZendeNex.Share ("《" + GameManager.TextString ("Others", "Game", GameManager.language_Type) + "》", GameManager.TextString ("Others", "ScreenShare_Subject", GameManager.language_Type), GameManager.gameSave.PlayerName + win, screen);
-						} else {
-							string lose = GameManager.TextString ("Others", "ScreenShare_Body_Lose", GameManager.language_Type);
-							lose = lose.Replace ("[Name]", string.Empty);
-							lose = lose.Replace ("[Coin]", GameManager.CurrencyType (GameManager.gameOver_Manager.score_Player_GameOver));
-							lose = lose.Replace ("\\n", "\n");
-							ZendeNex.Share ("《"+ GameManager.TextString ("Others", "Game", GameManager.language_Type) +"》", GameManager.TextString ("Others", "ScreenShare_Subject", GameManager.language_Type), GameManager.gameSave.PlayerName + lose, screen);
-						}
+						StartCoroutine (ShareScreenShot ());
 						// The share counters go up on every tap, whether or not the share
 						// completes.
 						GameManager.gameSave.Daily_Share++;
@@ -2396,6 +2377,34 @@ public class TouchManager : MonoBehaviour {
 				currentTouchSelection = null;
 			}
 		}
+	}
+
+	/// <summary>
+	/// Waits until the frame has been drawn, then captures the screen and shares it with the
+	/// result text.
+	/// </summary>
+	private IEnumerator ShareScreenShot () {
+		yield return new WaitForEndOfFrame ();
+		// ReadPixels copies the drawn screen into a texture sized to the screen.
+		Texture2D screen = new Texture2D (Screen.width, Screen.height);
+		screen.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
+		screen.Apply ();
+		if (GameManager.gamePlay_Manager.didPlayerWin) {
+			string win = GameManager.TextString ("Others", "ScreenShare_Body_Win", GameManager.language_Type);
+			// "[Name]" is emptied because the player's name is put in front of the
+			// whole text below.
+			win = win.Replace ("[Name]", string.Empty);
+			win = win.Replace ("[Coin]", GameManager.CurrencyType(GameManager.gameOver_Manager.score_Player_GameOver));
+			win = win.Replace ("\\n", "\n");
+			ZendeNex.Share ("《" + GameManager.TextString ("Others", "Game", GameManager.language_Type) + "》", GameManager.TextString ("Others", "ScreenShare_Subject", GameManager.language_Type), GameManager.gameSave.PlayerName + win, screen);
+		} else {
+			string lose = GameManager.TextString ("Others", "ScreenShare_Body_Lose", GameManager.language_Type);
+			lose = lose.Replace ("[Name]", string.Empty);
+			lose = lose.Replace ("[Coin]", GameManager.CurrencyType (GameManager.gameOver_Manager.score_Player_GameOver));
+			lose = lose.Replace ("\\n", "\n");
+			ZendeNex.Share ("《"+ GameManager.TextString ("Others", "Game", GameManager.language_Type) +"》", GameManager.TextString ("Others", "ScreenShare_Subject", GameManager.language_Type), GameManager.gameSave.PlayerName + lose, screen);
+		}
+		Destroy (screen);
 	}
 
 	public void EditorDetection () {

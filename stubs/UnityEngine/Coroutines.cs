@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's coroutine types: Coroutine and WaitForSeconds.
+// Stand-in for UnityEngine's coroutine types: Coroutine, WaitForSeconds and WaitForEndOfFrame.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -27,4 +27,7 @@ namespace UnityEngine
 
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
+
+	/// <summary>Resumes on the next frame, after this one has been drawn.</summary>
+	public sealed class WaitForEndOfFrame { }
 }
