@@ -1984,7 +1984,7 @@ public class ZendeNexGamble : MonoBehaviour
             // The reply is keyed by ticket id. A missing entry or a missing is_done leaves the
             // trade pending and reports false.
             data3 = toHashtable(data3[ticketID]);
-            if (!data3.Contains("is_done")) {
+            if (data3 == null || !data3.Contains("is_done")) {
                 pack.callback(false);
                 break;
             }
