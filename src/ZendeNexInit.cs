@@ -70,6 +70,8 @@ public class ZendeNexInit : MonoBehaviour
 			switch (Application.systemLanguage)
 			{
 			case SystemLanguage.Chinese :
+			case SystemLanguage.ChineseSimplified :
+			case SystemLanguage.ChineseTraditional :
 				GameManager.language_Type = "ZH_TW";
 				ZendeNex.LanguageSetting = ZendeNex.Language.ZH_TW;
 				break;

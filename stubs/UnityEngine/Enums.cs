@@ -9,7 +9,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform { LinuxPlayer, Android }
 
-	public enum SystemLanguage { Chinese, English }
+	public enum SystemLanguage { Chinese, English, ChineseSimplified, ChineseTraditional }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
