@@ -19,6 +19,8 @@ public class ZendeNexXMLLoader : UnityEngine.MonoBehaviour {
 	
 	public XMLData[] xmlDatas;
 	
+	private bool[] ownedTables;
+	
 	/// <summary>
 	/// Throws if the table was never loaded, while GetRow returns null for that case.
 	/// </summary>
@@ -155,7 +157,9 @@ public class ZendeNexXMLLoader : UnityEngine.MonoBehaviour {
 	}
 
 	private void Awake(){
+		ownedTables = new bool[xmlDatas.Length];
 		for(int i=0 ; i < xmlDatas.Length ; ++i){
+			ownedTables[i] = !ContainsData(xmlDatas[i].tableKey);
 			if(xmlDatas[i].serializeData != null){
 				LoadDataWithSerialize(
 					xmlDatas[i].tableKey,
@@ -178,7 +182,7 @@ public class ZendeNexXMLLoader : UnityEngine.MonoBehaviour {
 	/// </summary>
 	private void OnDestroy(){
 		for(int i=0 ; i < xmlDatas.Length ; ++i){
-			if(xmlDatas[i].dontDestroyOnLoad){
+			if(xmlDatas[i].dontDestroyOnLoad || !ownedTables[i]){
 				continue;
 			}
 			RemoveData(xmlDatas[i].tableKey);
