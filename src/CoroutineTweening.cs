@@ -66,9 +66,10 @@ public class StaticCoroutine : MonoBehaviour
      	}
      	else if (www.isDone)
      	{  	
-     		if (www.texture.width != 8 && www.texture.height != 8)
+     		Texture2D selfTexture = www.texture;
+     		www.Dispose();
+     		if (selfTexture.width != 8 && selfTexture.height != 8)
         	{
-				Texture2D selfTexture = www.texture;	
             	// Scales the download to 129x129 before it becomes a sprite.
             	TextureScale.Bilinear(selfTexture, 129, 129);
             	if (sprite != null)
@@ -98,6 +99,7 @@ public class StaticCoroutine : MonoBehaviour
 			}
         	else
         	{
+            	Destroy(selfTexture);
             	if (sprite != null)
             	{
               		// The 8-pixel case falls back to the built-in texture.

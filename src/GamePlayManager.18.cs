@@ -32,10 +32,10 @@ public partial class GamePlayManager : MonoBehaviour
 		{
 			// A texture 8 pixels wide or 8 pixels high gets the default picture; both sides must
 			// differ from 8 for the download to be used.
-			if (www.texture.width != 8 && www.texture.height != 8)
+			Texture2D selfTexture = www.texture;
+			www.Dispose();
+			if (selfTexture.width != 8 && selfTexture.height != 8)
 			{
-				Texture2D selfTexture = www.texture;
-
 				// If the image exists, we scale it to 129*129.
 				TextureScale.Bilinear(selfTexture, 129, 129);
 
@@ -51,6 +51,7 @@ public partial class GamePlayManager : MonoBehaviour
 			// If the image doesn't exist, we take the default one.
 			else
 			{
+				Destroy(selfTexture);
 				if (sprite != null)
 				{
 					var tempSprite = Sprite.Create(GameManager.originalTexture, new Rect(0, 0, GameManager.originalTexture.width, GameManager.originalTexture.height), new Vector2(0.5f, 0.5f), 100);
