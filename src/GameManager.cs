@@ -501,7 +501,7 @@ public class GameManager : MonoBehaviour, ZendeNexGamble.IBehavior{
 			float winCount		= 0.0f;
 			
 			for(int i = 0 ; i < historyData.Count ; i ++){
-				if(historyData[i] != null && historyData[i]["Date"] != null && !long.TryParse(historyData[i]["Date"].ToString(), out time)){
+				if(historyData[i] != null && (historyData[i]["Date"] == null || !long.TryParse(historyData[i]["Date"].ToString(), out time))){
 					historyData[i]["Date"] = 0;
 				}
 			}
