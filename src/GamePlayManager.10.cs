@@ -1580,14 +1580,15 @@ public partial class GamePlayManager : MonoBehaviour
                             else if(currentFoAKCounts == 1)
                             {
                                 // At an empty table, four plus one is accepted when any selected
-                                // card is (1,1). currentHands takes that card's x and y.
+                                // card is (1,1). currentHands takes the four's x and y.
                                 currentHands = Vector4.zero;
                                 canPlayHands = false;
                                 for (int a = 0; a < tempSelections.Count; a++)
                                 {
                                     if (tempSelections[a].x == 1 && tempSelections[a].y == 1)
                                     {
-                                        currentHands = new Vector4(6f, tempSelections[a].x + 0, tempSelections[a].y + 0, 0);
+                                        var quadCard = tempSelections[0].x == tempSelections[1].x ? tempSelections[0] : tempSelections[2];
+                                        currentHands = new Vector4(6f, quadCard.x + 0, quadCard.y + 0, 0);
                                         canPlayHands = true;
                                         break;
                                     }
