@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -108,7 +109,11 @@ public class MenuJobsTests
 	[Fact]
 	public void QuestMainPageLeadsDailyQuestsAndAchievementsToWip()
 	{
-		Session s = Play.AtMenu();
+		// Today's three games, one of them won, and the first game ever have rewards to collect: the menu's badge
+		// counts these three with the day's sign-in.
+		Session s = Play.AtMenu(false, Play.SavedGame("{\"PlayerName\":\"P\",\"IsFirstTime\":false,\"dailyTime\":" + GameManager.GetTimestamp(DateTime.Today)
+			+ ",\"Daily_Played\":3,\"Daily_Win\":1,\"Achievement_Played\":1}"));
+		Assert.Matches("questRewards\\s+Number \"4\"", s.Type("show Menu"));
 		s.Type("tap btn_menu_QuestPage", "wait 3");
 		Assert.Equal(CurrentScene.Quest, GameManager.currentScene);
 		Assert.Equal(Page.MainQuest, GameManager.questAchievement_Manager.page);

@@ -43,9 +43,10 @@ public class ProfileTests
 	[Fact]
 	public void HistoryListsTheGamePlayedAboveTheOlderOne()
 	{
+		// The save holds last week's game and an entry with no date, which is left out.
 		long lastWeek = GameManager.GetTimestamp(DateTime.Now.AddDays(-7));
 		Session s = Play.AtMenu(true, Play.SavedGame("{\"historyCounts\":1,\"historyIndex\":1,\"gameHistory\":[\"{\\\"Date\\\":" + lastWeek
-			+ ",\\\"DidWin\\\":\\\"False\\\",\\\"Result\\\":-40}\"]}"));
+			+ ",\\\"DidWin\\\":\\\"False\\\",\\\"Result\\\":-40}\",null,\"{\\\"DidWin\\\":\\\"True\\\",\\\"Result\\\":10}\"]}"));
 		s.Type("tap btn_menu_Play", "wait 2", "tap btn_Level", "wait 2", "tap btn_pop_Yes");
 		for (int i = 0; i < 400 && GameManager.currentScene != CurrentScene.GameOver; i++) s.Type("tap btn_Tip", "tap btn_Play", "wait 0.5");
 		bool won = GameManager.gamePlay_Manager.didPlayerWin;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text.Json;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
@@ -46,6 +47,27 @@ public class TableTests
 	{
 		return GameManager.currentScene == CurrentScene.Gameplay && GameManager.sceneState == State.Playing && !Table.isFinished
 			&& Table.playerCurrency_Transform.Find("Arrow").gameObject.activeSelf;
+	}
+
+	const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+	static T Field<T>(string name) { return (T)typeof(GamePlayManager).GetField(name, Private).GetValue(Table); }
+
+	static void SetField(string name, object value) { typeof(GamePlayManager).GetField(name, Private).SetValue(Table, value); }
+
+	static void Call(string name, params object[] args) { typeof(GamePlayManager).GetMethod(name, Private).Invoke(Table, args); }
+
+	/// <summary>At the player's turn: the first cards of the hand get these faces, the table this hand, and the cards
+	/// are raised one tap at a time; returns Play's colour.</summary>
+	static string Raise(Session s, Vector4 table, params (int rank, int suit)[] cards)
+	{
+		s.Type("tap btn_Reset");
+		Table.isNoHand = false;
+		List<Vector3> hand = Field<List<Vector3>>("own_Deck_List");
+		for (int k = 0; k < cards.Length; k++) hand[k] = new Vector3(cards[k].rank, cards[k].suit, hand[k].z);
+		SetField("currentTableHands", table);
+		foreach (Transform card in Field<List<Transform>>("own_DeckTransform_List").Take(cards.Length).ToList()) s.Type(Tap(card));
+		return PlayButton();
 	}
 
 	/// <summary>Waits while the computer seats play, until it is the player's turn or the round is over.</summary>
@@ -295,6 +317,72 @@ public class TableTests
 		Assert.Equal(g.currentWinner, g.lastWinner);
 		LoserMultiplier[] left = { GameOverManager.player_Multiplier, GameOverManager.cpu_1_Multiplier, GameOverManager.cpu_2_Multiplier, GameOverManager.cpu_3_Multiplier };
 		Assert.Equal(counts, left.Select(m => m.CardCounts).ToArray());
+	}
+
+	[Fact]
+	public void PlayRefusesALowerStraightAndAHandTheTableHasOutgrownAndAnOpeningFourKeepsItsRank()
+	{
+		Session s = Play.AtMenu(offline: true);
+		s.Type("tap btn_menu_Play", "wait 2", "tap btn_Level", "wait 1", "tap btn_pop_Yes");
+		WaitForTurn(s);
+
+		// 13-1-2-3-4 (key 24) is below 12-13-1-2-3 (key 25), as a straight and as a straight flush.
+		Assert.Equal("btn_bg_black", Raise(s, new Vector4(4, 12, 2, 25), (1, 2), (2, 1), (3, 4), (4, 1), (13, 3)));
+		Assert.Equal("btn_bg_black", Raise(s, new Vector4(7, 12, 2, 25), (1, 3), (2, 3), (3, 3), (4, 3), (13, 3)));
+		s.Type("tap btn_Play", "wait 0.1");
+		Assert.Equal(13, Cards(Table.playerCards_Transform).Count);
+
+		// A straight raised over a straight no longer plays once the table holds a flush (the turn's check).
+		Assert.Equal("btn_bg_green", Raise(s, new Vector4(4, 1, 1, 9), (3, 2), (4, 1), (5, 3), (6, 4), (7, 1)));
+		SetField("currentTableHands", new Vector4(8, 12, 2, 0));
+		SetField("currentTableFlush", new List<float> { 2, 5, 7, 9, 12 });
+		Call("ButtonCheck");
+		s.Type("wait 0.1");
+		Assert.Equal("btn_bg_black", PlayButton());
+
+		// An opening four of nines with the three of diamonds goes on the table as nines.
+		Raise(s, Vector4.zero, (1, 1), (9, 1), (9, 2), (9, 3), (9, 4));
+		s.Type("tap btn_Play");
+		Vector4 opened = Field<Vector4>("currentTableHands");
+		Assert.Equal((6f, 9f), (opened.x, opened.y));
+	}
+
+	[Fact]
+	public void AComputerSeatGoesOutWithALastCardThatBeatsTheTableAndAnswersAFourWithAHigherOne()
+	{
+		Session s = Play.AtMenu(offline: true);
+		s.Type("tap btn_menu_Play", "wait 2", "tap btn_Level", "wait 1", "tap btn_pop_Yes");
+		WaitForTurn(s);
+
+		// West holds a king alone, over the player's five.
+		List<Transform> westCards = Field<List<Transform>>("cpu_1_DeckTransform_List");
+		Transform king = westCards[0];
+		king.localPosition = new Vector3(100, king.localPosition.y, king.localPosition.z);
+		westCards.Clear();
+		westCards.Add(king);
+		List<Vector3> west = Field<List<Vector3>>("cpu_1_Deck_List");
+		west.Clear();
+		west.Add(new Vector3(13, 4, 100));
+		SetField("currentTableHands", new Vector4(1, 5, 1, 0));
+		SetField("currentUpperHandOrder", HandOrder.South);
+		SetField("handOrder", HandOrder.West);
+		Call("CPUTurn");
+		Assert.Empty(Field<List<Vector3>>("cpu_1_Deck_List"));
+
+		// West's four fives, above its lowest card, answer the table's four threes.
+		List<Vector3> hand = new[] { 1, 5, 5, 5, 5, 7, 9 }.Select((rank, i) => new Vector3(rank, rank == 5 ? i : 1, 100 + i)).ToList();
+		SetField("sim_Cpu_1_Deck_List", hand);
+		SetField("sim_Cpu_2_Deck_List", new List<Vector3>(Field<List<Vector3>>("cpu_2_Deck_List")));
+		SetField("sim_Cpu_3_Deck_List", new List<Vector3>(Field<List<Vector3>>("cpu_3_Deck_List")));
+		SetField("sim_Cpu_4_Deck_List", new List<Vector3>(Field<List<Vector3>>("own_Deck_List")));
+		SetField("tempCurrentTableHands", new Vector4(6, 2, 4, 0));
+		SetField("tempOrder", HandOrder.West);
+		SetField("tempCurrentOrder", HandOrder.North);
+		Call("AISimulation", hand, "Left");
+		List<Vector3> left = Field<List<Vector3>>("sim_Cpu_1_Deck_List");
+		Assert.Equal(2, left.Count);
+		Assert.DoesNotContain(left, c => c.x == 5);
+		Assert.Equal(6, Field<Vector4>("tempCurrentTableHands").x);
 	}
 
 	[Fact]
