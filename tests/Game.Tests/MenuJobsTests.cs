@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Chest, sign-in, quests, titles, the daily panel and the offer wall (J05–J08, J19, J20), from the menu.</summary>
+/// <summary>Chest, sign-in, quests, titles, the daily panel and the offer wall, from the menu.</summary>
 public class MenuJobsTests
 {
 	[Fact]

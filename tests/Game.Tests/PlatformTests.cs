@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>The platform client's calls (ZendeNexGamble, ZendeNexTemplate) against the platform stand-ins: those the game makes
 /// through GameManager and its managers as the game passes them, where no job test already takes the path; the others
-/// (issue 9), which nothing in the game answers, with a listener of the test's own.</summary>
+/// which nothing in the game answers, with a listener of the test's own.</summary>
 public class PlatformTests
 {
 	class Listener : MonoBehaviour, ZendeNexGamble.IBehavior

@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Personal info, history, leaderboards, settings and friends (J14–J18), from the menu.</summary>
+/// <summary>Personal info, history, leaderboards, settings and friends, from the menu.</summary>
 public class ProfileTests
 {
 	static string Text(Transform t, string path)

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Buying diamonds and VIP, the coin exchange, timed items, avatar frames and renaming (J09–J13).</summary>
+/// <summary>Buying diamonds and VIP, the coin exchange, timed items, avatar frames and renaming.</summary>
 public class ShopTests
 {
 	/// <summary>A data folder holding a save (version 1) with these diamonds, where the platform stand-in keeps it.</summary>

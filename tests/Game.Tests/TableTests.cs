@@ -7,7 +7,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Choosing a table, playing a round against three computer seats, settling it and playing on (J02–J04).</summary>
+/// <summary>Choosing a table, playing a round against three computer seats, settling it and playing on.</summary>
 public class TableTests
 {
 	static GamePlayManager Table { get { return GameManager.gamePlay_Manager; } }
