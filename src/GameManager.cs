@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Diagnostics;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Collections;
 using System.IO;
 using UnityEngine;
@@ -2326,12 +2327,12 @@ public class GameManager : MonoBehaviour, ZendeNexGamble.IBehavior{
 	}
 	
 	public static int GetExponent(double n){
-		return n.ToString("F").Split('.')[0].Length - 1;
+		return n.ToString("F", CultureInfo.InvariantCulture).Split('.')[0].Length - 1;
 	}
 	
 	public static string FormatNumber(double n, int e, int dsig) {
 		double scaledNum 	= n / Math.Pow(10, e);
-		string[] nPieces 	= scaledNum.ToString().Split('.');
+		string[] nPieces 	= scaledNum.ToString(CultureInfo.InvariantCulture).Split('.');
 		string final 		= long.Parse(nPieces[0]).ToString("N0");
 		
 		if (dsig > 0) // decimals

@@ -2143,18 +2143,18 @@ public partial class GamePlayManager : MonoBehaviour
 									break;
 								}
 							}
-
-					// On release, the target card is always re-armed and the target is dropped, so
-					// the next touch starts clean. Any in-place toggle has already happened on
-					// Began.
-					if (currentTouchSelection != null) {
-						if (currentTouchSelection.tag == "Card") {
-							currentTouchSelection.GetComponent<Cards> ().canEnter = true;
-						}
-					}
-					currentTouchSelection = null;
 					}
 				}
+
+				// On release, the target card is always re-armed and the target is dropped, so
+				// the next touch starts clean, also where the finger lifts over nothing. Any
+				// in-place toggle has already happened on Began.
+				if (currentTouchSelection != null) {
+					if (currentTouchSelection.tag == "Card") {
+						currentTouchSelection.GetComponent<Cards> ().canEnter = true;
+					}
+				}
+				currentTouchSelection = null;
 			}
 		} else {
 			// With no touch, the Play button art and its language-specific label are kept in line

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -64,6 +65,19 @@ public class BootTests
 		Assert.DoesNotContain("questRewards", menu);
 		Assert.Equal(0d, ZendeNexGamble.TreasureReward);
 		Assert.Equal("30.00", GameManager.game_Manager.pilePrice.text);
+	}
+
+	[Fact]
+	public void OnADeviceWithACommaDecimalSeparatorTheMenuShowsTheCoinsAbbreviatedByTheirMagnitude()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			string menu = Play.AtMenu(true, Play.SavedGame("{\"PlayerName\":\"P\",\"IsFirstTime\":false,\"Currency\":2500000}")).Type("show currencyText");
+			Assert.Contains("currencyText \"2.50M\"", menu);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]

@@ -178,6 +178,7 @@ public class TableTests
 		Assert.Equal(Page.All, GameManager.currentDailyPage);
 		s.Type("tap btn_Rules_Exit", "wait 6");
 		Assert.Equal(CurrentScene.Gameplay, GameManager.currentScene);
+		Assert.False(GameManager.daily_Manager.daily_Obj.activeSelf);
 		Assert.Equal(2, GameManager.currentLevel);
 		// Three computer seats, each staking 0.9 to 1.3 times half of the next table's entry.
 		foreach (TextMesh name in new[] { Table.cpu_1_Name_Text, Table.cpu_2_Name_Text, Table.cpu_3_Name_Text }) Assert.NotEmpty(name.text);
@@ -264,12 +265,19 @@ public class TableTests
 			s.Type("tap btn_Reset");
 		}
 
-		// btn_Quick hides and shows the bottom bar.
+		// btn_Quick hides and shows the bottom bar, also right after a touch on a card that lifted where the ray
+		// hits nothing (its collider off, as when the finger slides away); the card is re-armed too.
+		BoxCollider box = hand[0].GetChild(0).GetComponent<BoxCollider>();
+		s.Type("press playerCards_Transform/" + hand[0].name + "/Card");
+		box.enabled = false;
+		s.Type("release");
+		box.enabled = true;
 		s.Type("tap btn_Quick");
 		Assert.True(ObscuredPrefs.GetBool("HideBar"));
 		Assert.Equal("Off", g.hideText.text);
-		s.Type("tap btn_Quick");
+		s.Type("tap btn_Quick", Tap(hand[0]));
 		Assert.Equal("On", g.hideText.text);
+		Assert.Equal(State.Down, first.selfState);
 
 		// Every other turn the player tries to pass: refused at the opening and on the player's own lead
 		// (no seat played over the player's hand), else taken. Otherwise Tip raises a hand that Play
